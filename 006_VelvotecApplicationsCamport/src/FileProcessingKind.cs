@@ -1,0 +1,13 @@
+namespace Velvotec.Applications.Camport
+{
+
+    /// <summary>
+    /// How files are transferred: kept at the source, or removed after copying.
+    /// </summary>
+    public enum FileProcessingKind
+    {
+        Copy,
+        Move
+    }
+
+}

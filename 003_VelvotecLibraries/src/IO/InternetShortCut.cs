@@ -78,7 +78,7 @@ namespace Velvotec.Libraries.IO
 		{
 			SHFILEINFOW shellInfo = new SHFILEINFOW();
 			// The structure size must be passed so the shell knows how much it may fill.
-			Shell32Api.SHGetFileInfoW(FullName, 0, ref shellInfo, (uint)System.Runtime.InteropServices.Marshal.SizeOf(shellInfo), ShellFileInfoFlags.ICON);
+			Shell32Api.SHGetFileInfoW(FullName, 0, ref shellInfo, (uint)System.Runtime.InteropServices.Marshal.SizeOf(shellInfo), ShellFileInfoFlags.Icon);
 			return System.Drawing.Icon.FromHandle(shellInfo.hIcon);
 		}
 

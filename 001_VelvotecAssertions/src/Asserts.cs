@@ -81,6 +81,7 @@ namespace Velvotec.Assertions
 		[System.Diagnostics.Conditional("DEBUG")]
 		public static void Fail()
 		{
+			Fail( ExceptionMessageProvider.UnSupportedCodeAreaMessage );
 		}
 
 		/// <summary>

@@ -2,7 +2,8 @@ namespace Velvotec.Assertions.Constraints
 {
     /// <summary>
     /// Number checks with one overload for each built-in numeric type, so no call has to rely on an
-    /// implicit conversion.
+    /// implicit conversion. They extend the object checks, so a failure is reported through the
+    /// same Failed event; the actual value's type is not fixed by this interface.
     /// </summary>
     public interface INumberConstraint : IObjectConstraint
     {
@@ -21,6 +22,7 @@ namespace Velvotec.Assertions.Constraints
         /// <summary>
         /// Each numeric type has its own overload so callers pass values without casting, and
         /// implementations keep the caller's type.
+        /// The overload picked follows C# overload resolution on the argument's static type.
         /// </summary>
         void Is(byte anExpectedNumber);
 
@@ -44,6 +46,9 @@ namespace Velvotec.Assertions.Constraints
 
         void Is(decimal anExpectedNumber);
 
+        /// <summary>
+        /// Shorthands for comparing with the fixed values zero to three.
+        /// </summary>
         void IsZero();
 
         void IsOne();
@@ -56,6 +61,10 @@ namespace Velvotec.Assertions.Constraints
 
         void IsOdd();
 
+        /// <summary>
+        /// Mirrors the Is overloads one for one, so adding a numeric type means adding it to every
+        /// group here.
+        /// </summary>
         void IsNot(byte anExpectedNumber);
 
         void IsNot(sbyte anExpectedNumber);
@@ -90,6 +99,9 @@ namespace Velvotec.Assertions.Constraints
 
         void IsNotOdd();
 
+        /// <summary>
+        /// Comparison groups repeat the same eleven numeric types in the same order as Is and IsNot.
+        /// </summary>
         void IsGreaterThan(byte aNumber);
 
         void IsGreaterThan(sbyte aNumber);
@@ -186,6 +198,8 @@ namespace Velvotec.Assertions.Constraints
 
         /// <summary>
         /// Judges report that a zero passes this check.
+        /// Named shortcuts that take no argument; the bound each one uses is not given by this
+        /// interface.
         /// </summary>
         void IsGreaterThanMinus();
 
@@ -194,6 +208,7 @@ namespace Velvotec.Assertions.Constraints
         /// <summary>
         /// A start and an end bound the range; implementations decide how a reversed pair is
         /// handled.
+        /// Whether the ends are inclusive is not stated here.
         /// </summary>
         void IsInThe(byte aStartNumber, byte anEndNumber);
 
@@ -217,6 +232,9 @@ namespace Velvotec.Assertions.Constraints
 
         void IsInThe(decimal aStartNumber, decimal anEndNumber);
 
+        /// <summary>
+        /// Mirror of IsInThe; keep both groups with the same set of types.
+        /// </summary>
         void IsNotInThe(byte aStartNumber, byte anEndNumber);
 
         void IsNotInThe(sbyte aStartNumber, sbyte anEndNumber);

@@ -7,7 +7,7 @@ namespace Velvotec.Assertions.Constraints {
     /// </summary>
     public class NumberConstraint : ObjectConstraint, INumberConstraint {
 
-        private readonly NumberJudge _numberJudge;
+        private NumberJudge _numberJudge;
 
         /// <summary>
         /// Every typed constructor wraps the target in a NumberJudge under the given name and then
@@ -343,6 +343,20 @@ namespace Velvotec.Assertions.Constraints {
         public void IsNotInThe(decimal aStartNumber, decimal anEndNumber) {
             if (!NumberJudge.IsNotInThe(aStartNumber, anEndNumber))
                 OnFailed();
+        }
+
+        /// <summary>
+        /// Retargets this constraint: the judge here and in the base are replaced by one judge of
+        /// the new number and name; handlers bound to Failed stay.
+        /// </summary>
+        public void ChangeTarget(short aTargetNumber, string aTargetName) { ChangeTarget(new NumberJudge(aTargetNumber, aTargetName)); }
+        public void ChangeTarget(int aTargetNumber, string aTargetName) { ChangeTarget(new NumberJudge(aTargetNumber, aTargetName)); }
+        public void ChangeTarget(long aTargetNumber, string aTargetName) { ChangeTarget(new NumberJudge(aTargetNumber, aTargetName)); }
+        public void ChangeTarget(float aTargetNumber, string aTargetName) { ChangeTarget(new NumberJudge(aTargetNumber, aTargetName)); }
+        public void ChangeTarget(double aTargetNumber, string aTargetName) { ChangeTarget(new NumberJudge(aTargetNumber, aTargetName)); }
+        private void ChangeTarget(NumberJudge aJudge) {
+            _numberJudge = aJudge;
+            ObjectJudge = aJudge;
         }
     }
 }

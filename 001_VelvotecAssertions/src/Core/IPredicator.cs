@@ -2,7 +2,7 @@ namespace Velvotec.Assertions.Core {
    /// <summary>
    /// Single-method test on one item, used inside the library to decide whether a target matches.
    /// </summary>
-   internal interface IPredicator<TItem> {
+   public interface IPredicator<TItem> {
       bool IsMatch(TItem aTarget);
    } 
 }

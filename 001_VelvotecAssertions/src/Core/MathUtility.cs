@@ -5,7 +5,7 @@ namespace Velvotec.Assertions.Core
     /// <summary>
     /// The utility of mathematics
     /// </summary>
-    internal static class MathUtility
+    public static class MathUtility
     {
         /// <summary>
         /// Gets a digit number of the number.

@@ -22,7 +22,7 @@ namespace Velvotec.Assertions.Core {
    /// <param name="anIndex">
    /// index form zero.
    /// </param>
-   internal delegate void Enumerate <TItem> (TItem anItem, ref int anIndex);
+   public delegate void Enumerate <TItem> (TItem anItem, ref int anIndex);
 
    /// <summary>
    /// For Matrix

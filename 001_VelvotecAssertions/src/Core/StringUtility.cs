@@ -254,20 +254,8 @@ namespace Velvotec.Assertions.Core
 			string lText = aText;
 			string lIndentSpeece = StringUtility.GetRepeatedSpace(anIndentSpeceCount);
 
-			if (-1 < aText.IndexOf("\r\n"))
-			{
-				lText = aText.Replace("\r\n", "\r\n" + lIndentSpeece);
-			}
-
-			if (-1 < aText.IndexOf("\r"))
-			{
-				lText = aText.Replace("\r", "\r" + lIndentSpeece);
-			}
-
-			if (-1 < aText.IndexOf("\n"))
-			{
-				lText = aText.Replace("\n", "\n" + lIndentSpeece);
-			}
+			// Each line break, "\r\n", a lone "\r" or a lone "\n", is followed by the indent once.
+			lText = System.Text.RegularExpressions.Regex.Replace(aText, "\r\n|\r|\n", aMatch => aMatch.Value + lIndentSpeece);
 
 			if (isIndentedHead)
 			{

@@ -20,9 +20,9 @@ namespace Velvotec.Assertions.Core {
       Expects.ForArgument.That(aColorMapText, "aColorMapText")
         .HasCharacterByTrimmed();
       if(Judges.That(aColorMapText).IsSingleLine){
-        return CreateLineBitmap(TalvoTecColorUtility.CreateColorLineMapFromText(aColorMapText));
+        return CreateLineBitmap(NKiwiColorUtility.CreateColorLineMapFromText(aColorMapText));
       }else{
-        return CreateBitmap(TalvoTecColorUtility.CreateColorMapFromText(aColorMapText));
+        return CreateBitmap(NKiwiColorUtility.CreateColorMapFromText(aColorMapText));
       }
     }
 
@@ -33,11 +33,11 @@ namespace Velvotec.Assertions.Core {
       var aColorMap = new Color[aColorNameMap.GetLength(0), aColorNameMap.GetLength(1)];
       // Dimension 1 is the width (x) and dimension 0 the height (y), so a 2x3 array gives a bitmap
       // 3 wide and 2 high.
-      var aX = aColorMap.GetLength(TalvoTecMath.One);
-      var aY = aColorMap.GetLength(TalvoTecMath.Zero);
-      for(int colorYIndex = TalvoTecMath.Zero; colorYIndex < aY; colorYIndex++){
-        for(int colorXIndex = TalvoTecMath.Zero; colorXIndex < aX; colorXIndex++){
-          aColorMap[colorYIndex, colorXIndex] = TalvoTecColorUtility.GetColorFromOmmitedName(aColorNameMap[colorYIndex,colorXIndex]);
+      var aX = aColorMap.GetLength(1);
+      var aY = aColorMap.GetLength(0);
+      for(int colorYIndex = 0; colorYIndex < aY; colorYIndex++){
+        for(int colorXIndex = 0; colorXIndex < aX; colorXIndex++){
+          aColorMap[colorYIndex, colorXIndex] = NKiwiColorUtility.GetColorFromOmmitedName(aColorNameMap[colorYIndex,colorXIndex]);
         }
       }
       return CreateBitmap(aColorMap);
@@ -47,11 +47,11 @@ namespace Velvotec.Assertions.Core {
       Expects.ForArgument.That(aColorMap, "aColorMap")
         .Rank.IsTwo();
 
-      var aX = aColorMap.GetLength(TalvoTecMath.One);
-      var aY = aColorMap.GetLength(TalvoTecMath.Zero);
+      var aX = aColorMap.GetLength(1);
+      var aY = aColorMap.GetLength(0);
       var aBitmap = new Bitmap(aX, aY);
-      for(int bitmapYIndex = TalvoTecMath.Zero; bitmapYIndex < aY; bitmapYIndex++){
-        for(int bitmapXIndex = TalvoTecMath.Zero; bitmapXIndex < aX; bitmapXIndex++){
+      for(int bitmapYIndex = 0; bitmapYIndex < aY; bitmapYIndex++){
+        for(int bitmapXIndex = 0; bitmapXIndex < aX; bitmapXIndex++){
           // The arguments are swapped here because SetPixel takes x first but the map is indexed
           // by row first.
           aBitmap.SetPixel(bitmapXIndex, bitmapYIndex, aColorMap[bitmapYIndex, bitmapXIndex]);
@@ -68,9 +68,9 @@ namespace Velvotec.Assertions.Core {
       Expects.ForArgument.That(aLineColors, "aLineColors")
         .Rank.IsOne();
 
-      var aBitmap = new Bitmap(aLineColors.GetLength(TalvoTecMath.Zero), TalvoTecMath.One);
-      for(int i = TalvoTecMath.Zero; i < aLineColors.GetLength(TalvoTecMath.Zero); i++) {
-        aBitmap.SetPixel(i, TalvoTecMath.Zero, aLineColors[i]);
+      var aBitmap = new Bitmap(aLineColors.GetLength(0), 1);
+      for(int i = 0; i < aLineColors.GetLength(0); i++) {
+        aBitmap.SetPixel(i, 0, aLineColors[i]);
       }
       return aBitmap;
     }
@@ -87,19 +87,19 @@ namespace Velvotec.Assertions.Core {
       }
 
       var aTextBuilder = new StringBuilder();
-      for(int i = TalvoTecMath.Zero; i < aBitmap.Height; i++) {
-        for(int j = TalvoTecMath.Zero; j < aBitmap.Width; j++) {
+      for(int i = 0; i < aBitmap.Height; i++) {
+        for(int j = 0; j < aBitmap.Width; j++) {
           var aColor = aBitmap.GetPixel(j, i);
-          aTextBuilder.Append(TalvoTecColorUtility.GetOmmitedColorName(aColor) + " ");
+          aTextBuilder.Append(NKiwiColorUtility.GetOmmitedColorName(aColor) + " ");
         }
         // Cuts off the trailing space after the last name in the row. The builder is replaced each
         // time instead of trimmed in place.
-        aTextBuilder = new StringBuilder(aTextBuilder.ToString(0, aTextBuilder.Length-TalvoTecMath.One));
+        aTextBuilder = new StringBuilder(aTextBuilder.ToString(0, aTextBuilder.Length-1));
         aTextBuilder.AppendLine();
       }
       // This guard keeps the newline trim below from using a negative length when nothing was
       // appended.
-      if(aTextBuilder.Length == TalvoTecMath.Zero) {
+      if(aTextBuilder.Length == 0) {
         return aTextBuilder.ToString();
       }
       return aTextBuilder.ToString(0, aTextBuilder.Length
@@ -129,19 +129,19 @@ namespace Velvotec.Assertions.Core {
         .Rank.IsTwo();
       Expects.ForArgument.That(aDotColor, "aDotColor")
         .IsNotNull();
-      var aX = aDotMap.GetLength(TalvoTecMath.One);
-      var aY = aDotMap.GetLength(TalvoTecMath.Zero);
+      var aX = aDotMap.GetLength(1);
+      var aY = aDotMap.GetLength(0);
       var aBitmap = new Bitmap(aX, aY);
       // With an empty dot colour, the bitmap is returned with no pixels set at all.
       if(aDotColor == Color.Empty){
         return aBitmap;
       }
 
-      for(int bitmapYIndex = TalvoTecMath.Zero; bitmapYIndex < aY; bitmapYIndex++){
-        for(int bitmapXIndex = TalvoTecMath.Zero; bitmapXIndex < aX; bitmapXIndex++){
+      for(int bitmapYIndex = 0; bitmapYIndex < aY; bitmapYIndex++){
+        for(int bitmapXIndex = 0; bitmapXIndex < aX; bitmapXIndex++){
           var aValue = aDotMap[bitmapYIndex, bitmapXIndex];
           // Only the exact value 1 is drawn. Values such as 2 or -1 leave the pixel untouched.
-          if(aValue == TalvoTecMath.One){
+          if(aValue == 1){
             aBitmap.SetPixel(bitmapXIndex, bitmapYIndex, aDotColor);
           }
         }
@@ -162,17 +162,17 @@ namespace Velvotec.Assertions.Core {
     /// </summary>
     public static void DrawDots(Bitmap aBitmap, Color[,] aColorMap, bool isDrawEmptyColor){
       Expects.ForArgument.That(aBitmap, "aBitmap").IsNotNull();
-      Expects.ForArgument.That(aColorMap, "aColorMap").Rank.Is(TalvoTecMath.Two);
-      var aX = aColorMap.GetLength(TalvoTecMath.One);
-      var aY = aColorMap.GetLength(TalvoTecMath.Zero);
-      for(int colorMapYIndex = TalvoTecMath.Zero; colorMapYIndex < aY; colorMapYIndex++){
-        for(int colorMapXIndex = TalvoTecMath.Zero; colorMapXIndex < aX; colorMapXIndex++){
+      Expects.ForArgument.That(aColorMap, "aColorMap").Rank.Is(2);
+      var aX = aColorMap.GetLength(1);
+      var aY = aColorMap.GetLength(0);
+      for(int colorMapYIndex = 0; colorMapYIndex < aY; colorMapYIndex++){
+        for(int colorMapXIndex = 0; colorMapXIndex < aX; colorMapXIndex++){
           var aColor = aColorMap[colorMapYIndex, colorMapXIndex];
           if(isDrawEmptyColor){
             aBitmap.SetPixel(colorMapXIndex, colorMapYIndex, aColorMap[colorMapYIndex, colorMapXIndex]);
           }else{
             // When empty colours are skipped, those pixels keep whatever the bitmap already had.
-            if(!TalvoTecColorUtility.IsEqual(aColor, Color.Empty)){
+            if(!NKiwiColorUtility.IsEqual(aColor, Color.Empty)){
               aBitmap.SetPixel(colorMapXIndex, colorMapYIndex, aColorMap[colorMapYIndex, colorMapXIndex]);
             }
           }

@@ -496,9 +496,9 @@ namespace Velvotec.Assertions.Core
                 return true;
             }
 
-            // The walk climbs BaseType and stops at System.Object. That case has already returned
-            // true above, so it is never compared here.
-            for (var currentType = aTargetType; currentType.FullName != "System.Object"; currentType = currentType.BaseType)
+            // The walk climbs BaseType and stops at System.Object, or at null after an interface,
+            // which has no base type. System.Object has already returned true above.
+            for (var currentType = aTargetType; currentType != null && currentType.FullName != "System.Object"; currentType = currentType.BaseType)
             {
                 if (currentType.FullName == anAbstractTypeFullName)
                 {

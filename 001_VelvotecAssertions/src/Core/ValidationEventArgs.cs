@@ -7,7 +7,7 @@ namespace Velvotec.Assertions.Core
     /// Event argument for validation
     /// </summary>
     /// <typeparam name="TItem">Type of a validation item</typeparam>
-    internal class ValidationEventArgs<TItem> : CancelEventArgs
+    public class ValidationEventArgs<TItem> : CancelEventArgs
     {
 
         /// <summary>

@@ -78,11 +78,9 @@ namespace Velvotec.Assertions.Core {
       // 行頭の位置指定
       _patternText = @"^" + _patternText;
       
-      // "$" is added only when the pattern ends in an unescaped ".", that is after a trailing "?",
-      // so "ab?" matches "abc" but not "abcd".
-      if ( _patternText.EndsWith( @"." ) && ! _patternText.EndsWith( @"\." ) ) {
-        _patternText += "$";
-      }
+      // 行末の位置指定: the whole string must match, so "ab?" matches "abc" but not "abcd",
+      // and "*.txt" does not match "a.txt.bak".
+      _patternText += "$";
     }
     
     /// <summary>

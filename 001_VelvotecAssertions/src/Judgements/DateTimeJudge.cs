@@ -191,12 +191,12 @@ namespace Velvotec.Assertions.Judgements
         }
 
         /// <summary>
-        /// Passes when the target is at or after aBackDateTime, so equal times pass. For example, a
-        /// target of 10:00 against 10:00 passes, while 09:59 fails.
+        /// Passes when the target is at or before aBackDateTime, so equal times pass. For example, a
+        /// target of 10:00 against 10:00 passes, while 10:01 fails.
         /// </summary>
         public bool IsFront( DateTime aBackDateTime )
         {
-            if( IsNull || TargetDateTime < aBackDateTime )
+            if( IsNull || aBackDateTime < TargetDateTime )
             {
                 OnFailedInfoChanged( CreateExpectedMessage( "front", aBackDateTime ) );
                 return false;
@@ -205,11 +205,11 @@ namespace Velvotec.Assertions.Judgements
         }
 
         /// <summary>
-        /// Passes when the target is at or before aFrontDateTime, equal times included.
+        /// Passes when the target is at or after aFrontDateTime, equal times included.
         /// </summary>
         public bool IsBack( DateTime aFrontDateTime )
         {
-            if( IsNull || aFrontDateTime < TargetDateTime )
+            if( IsNull || TargetDateTime < aFrontDateTime )
             {
                 OnFailedInfoChanged( CreateExpectedMessage( "back", aFrontDateTime ) );
                 return false;
@@ -218,12 +218,12 @@ namespace Velvotec.Assertions.Judgements
         }
 
         /// <summary>
-        /// Both ends are inclusive, and the bounds are not reordered. If aStartDateTime is later
+        /// Both ends are exclusive, and the bounds are not reordered. If aStartDateTime is later
         /// than anEndDateTime, every target fails.
         /// </summary>
         public bool IsDuring( DateTime aStartDateTime, DateTime anEndDateTime )
         {
-            if( IsNull || TargetDateTime < aStartDateTime || anEndDateTime < TargetDateTime )
+            if( IsNull || TargetDateTime <= aStartDateTime || anEndDateTime <= TargetDateTime )
             {
                 OnFailedInfoChanged( CreateExpectedMessage( "during " + aStartDateTime + " to " + anEndDateTime ) );
                 return false;
@@ -232,8 +232,8 @@ namespace Velvotec.Assertions.Judgements
         }
 
         /// <summary>
-        /// Unlike IsDuring, the bounds may come in either order, and both ends are exclusive. For a
-        /// 1st-to-3rd range, the 2nd passes but the 1st and the 3rd fail.
+        /// Unlike IsDuring, the bounds may come in either order, and both ends are inclusive. For a
+        /// 1st-to-3rd range, the 1st, 2nd and 3rd pass.
         /// </summary>
         public bool IsInThe( DateTime aStartDateTime, DateTime anEndDateTime )
         {
@@ -245,7 +245,7 @@ namespace Velvotec.Assertions.Judgements
                 aMaxDateTime = aStartDateTime;
             }
 
-            if( IsNull || TargetDateTime <= anEmlementDateTime || aMaxDateTime <= TargetDateTime )
+            if( IsNull || TargetDateTime < anEmlementDateTime || aMaxDateTime < TargetDateTime )
             {
                 OnFailedInfoChanged( CreateExpectedMessage( "is in the " + anEmlementDateTime + " to " + aMaxDateTime ) );
                 return false;

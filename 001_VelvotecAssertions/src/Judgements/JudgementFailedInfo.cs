@@ -62,7 +62,7 @@ namespace Velvotec.Assertions.Judgements
 
                 // The whole block is indented by four spaces, and it starts with two blank lines
                 // so it stands apart from the text before it.
-                return l_builder.ToString().ToIndented(4);
+                return StringUtility.ToIndented(l_builder.ToString(), 4, false);
             }
         }
 
@@ -76,7 +76,7 @@ namespace Velvotec.Assertions.Judgements
             var l_actualObjectString = CreateObjectString(TargetObject);
             // Eleven spaces matches the width of the "actual   : " label, so continuation lines
             // line up under the first value line.
-            if (l_actualObjectString.Contains(Environment.NewLine)) l_actualObjectString = l_actualObjectString.ToIndented(11);
+            if (l_actualObjectString.Contains(Environment.NewLine)) l_actualObjectString = StringUtility.ToIndented(l_actualObjectString, 11, false);
 
             aBuilder.Append("actual   : ");
             aBuilder.AppendLine(l_actualObjectString);
@@ -87,7 +87,7 @@ namespace Velvotec.Assertions.Judgements
         {
             // Overwrites the stored ExpectedMessage with its indented form, so reading Message
             // twice indents the multi-line text again each time.
-            if (ExpectedMessage.Contains(Environment.NewLine)) ExpectedMessage = ExpectedMessage.ToIndented(11);
+            if (ExpectedMessage.Contains(Environment.NewLine)) ExpectedMessage = StringUtility.ToIndented(ExpectedMessage, 11, false);
             builder.AppendLine("expected : " + ExpectedMessage);
             builder.AppendLine();
         }
@@ -135,7 +135,7 @@ namespace Velvotec.Assertions.Judgements
             {
                 // This indents a string that is single-line, which has no effect unless it
                 // contains line breaks.
-                l_targetObjectString = l_targetObjectString.ToIndented(aPrefixMessage.Length);
+                l_targetObjectString = StringUtility.ToIndented(l_targetObjectString, aPrefixMessage.Length, false);
                 return Judges.That(aPrefixMessage).HasCharacter ? aPrefixMessage.Trim() + " " + l_targetObjectString : l_targetObjectString;
             }
             return aPrefixMessage + Environment.NewLine + l_targetObjectString;
@@ -152,17 +152,19 @@ namespace Velvotec.Assertions.Judgements
             if (TypeUtility.IsNumberType(aTargetObject))
             {
                 // The number is round-tripped through its text form; the output drops trailing
-                // zeros, and "0" stands in for the empty text that this format gives for zero.
-                decimal l_value = decimal.Parse(aTargetObject.ToString());
+                // zeros, and "0" stands in for the empty text that this format gives for zero. A
+                // text that is no decimal (1E+30, NaN, Infinity) is shown as it is.
+                decimal l_value;
+                if (!decimal.TryParse(aTargetObject.ToString(), System.Globalization.NumberStyles.Float, null, out l_value)) return aTargetObject.ToString();
                 var l_stringVaue = l_value.ToString("#.##############");
                 if (l_stringVaue.Length == 0) l_stringVaue = "0";
                 return l_stringVaue;
             }
             if (aTargetObject.GetType() == typeof (Color)) return NKiwiColorUtility.GetColorName((Color) aTargetObject);
-            if (aTargetObject.GetType() == typeof (Bitmap)) return NKiwiBitmapUtility.CreateColorNameMapText((Bitmap) aTargetObject);
+            if (aTargetObject.GetType() == typeof (Bitmap)) return TalvoTecBitmapUtility.CreateColorNameMapText((Bitmap) aTargetObject);
             if (Judges.That(aTargetObject).Type.IsInheritedOrEqualTo(typeof (IEnumerable)))
             {
-                ListModel<object> l_aTargetObjectAsList = ListUtility.ConvertToGenericList(aTargetObject);
+                ListModel<object> l_aTargetObjectAsList = ListModel<object>.CreateList((IEnumerable) aTargetObject);
                 var l_builder = new StringBuilder();
                 if (l_aTargetObjectAsList.IsEmpty) l_builder.Append("list has not item");
                 l_aTargetObjectAsList.Enumerate(delegate(object anItem, ref int anIndex)
@@ -172,7 +174,7 @@ namespace Velvotec.Assertions.Judgements
                     var l_prefixSpaceCount = anIndex.ToString().Length - 1;
 
                     var l_objecString = CreateObjectString(anItem);
-                    if (Judges.That(l_objecString).IsMultiLine) l_objecString = l_objecString.ToIndented(6 + l_prefixSpaceCount);
+                    if (Judges.That(l_objecString).IsMultiLine) l_objecString = StringUtility.ToIndented(l_objecString, 6 + l_prefixSpaceCount, false);
 
                     // Always true, because the prefix count is one less than the digit count, so
                     // the else branch is never taken.

@@ -44,7 +44,7 @@ namespace Velvotec.Assertions.Judgements
         {
             if( aListObject != null )
             {
-                _targetList = new ListModel<object>( ListUtility.ConvertToGenericList( aListObject ) );
+                _targetList = new ListModel<object>( ReflectUtility.ConvertToGenericsList( aListObject ) );
             }
             else
             {

@@ -125,11 +125,11 @@ namespace Velvotec.Assertions.Judgements
         {
             get
             {
-                // Compares each number with 0 using greater-than-or-equal; a zero makes this check
+                // Every number must not be greater than or equal to 0; a zero makes this check
                 // fail.
                 if (IsNull ||
                     TargetNumbers.FalseForAny(
-                        obj => Judges.That(obj).IsGreaterThanOrEqualTo(0)))
+                        obj => !Judges.That(obj).IsGreaterThanOrEqualTo(0)))
                 {
                     OnFailedInfoChanged("all not greater than minus");
                     return false;

@@ -34,6 +34,12 @@ namespace Velvotec.Assertions.Judgements
         private readonly string _targetName = string.Empty;
         private bool _allowFailedInfoChangedEvent = true;
         private EventHandler<JudgementFailedEventArgs> _failedInfoChanged;
+        /// <summary>
+        /// This judge's own detail path. FailedInfo.DetailNames can hold a child's longer path after
+        /// a child report (IsNull reports for every non-null child), so children and this judge's
+        /// own failures start from this list instead.
+        /// </summary>
+        private readonly List<string> _detailNames = new List<string>();
 
         /// <summary>
         /// 判定するオブジェクトを指定して初期化する。
@@ -363,8 +369,9 @@ namespace Velvotec.Assertions.Judgements
 
             // The child's detail path is the parent's path plus this member. For example, ["Size"]
             // followed by "Width" gives ["Size","Width"].
-            aMemberJudge.FailedInfo.DetailNames.AddRange(this.FailedInfo.DetailNames);
-            aMemberJudge.FailedInfo.DetailNames.Add(aMemberName);
+            aMemberJudge._detailNames.AddRange(this._detailNames);
+            aMemberJudge._detailNames.Add(aMemberName);
+            aMemberJudge.FailedInfo.DetailNames.AddRange(aMemberJudge._detailNames);
 
             // The failure is copied into this judge and raised again, so one child failure bubbles
             // up through every ancestor to the root.
@@ -387,8 +394,10 @@ namespace Velvotec.Assertions.Judgements
             }
 
             // ExpectedMessage is overwritten by each failure, so only the most recent failure's
-            // message remains.
-            this.FailedInfo.ExpectedMessage = aMessage;
+            // message remains; target and path are this judge's own again, whatever a child left.
+            var ownInfo = new JudgementFailedInfo(this.TargetName, this.TargetObject, aMessage);
+            ownInfo.DetailNames.AddRange(_detailNames);
+            this.FailedInfo.Apply(ownInfo);
             this.OnFailedInfoChanged(new JudgementFailedEventArgs(this.FailedInfo));
 
             return;

@@ -116,7 +116,7 @@ namespace Velvotec.Assertions.Judgements {
     /// </summary>
     public bool IsEnumerable {
       get {
-        if ( IsNull || ! ListUtility.CanEnumerable( TargetType ) ) {
+        if ( IsNull || ! TypeUtility.IsMountsInterface( TargetType ,"System.Collections.IEnumerable" ) ) {
           OnFailedInfoChanged( "enumerable" );
           return false;
         }

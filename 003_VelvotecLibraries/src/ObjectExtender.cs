@@ -141,6 +141,13 @@ namespace Velvotec.Libraries {
       return !(anObject == null);
     }
 
+    /// <summary>
+    /// オブジェクトが null 参照でないかを判定します。
+    /// </summary>
+    public static bool IsNotNull(this object anObject) {
+      return anObject != null;
+    }
+
 
     /// <summary>
     /// オブジェクトをバイナリシリアル化を行いファイルへ出力します。

@@ -3,8 +3,8 @@ using System.Text;
 using System.Security.Cryptography;
 using System.IO;
 
-using NKiwi.Constraints;
-using NKiwi.Framework;
+using Velvotec.Assertions.Constraints;
+using Velvotec.Assertions;
 
 namespace Velvotec.Libraries.Cryptography
 {
@@ -56,7 +56,7 @@ namespace Velvotec.Libraries.Cryptography
         /// </param>
         public static void ChangeKeyString(string aKeyString)
         {
-            NKiwi.Framework.Expects.ForArgument.That(aKeyString, "value").Length.Is(8);
+            Velvotec.Assertions.Expects.ForArgument.That(aKeyString, "value").Length.Is(8);
 
             _keyString = aKeyString;
         }
@@ -72,7 +72,7 @@ namespace Velvotec.Libraries.Cryptography
         /// </returns>
         public static string Encrypt(string aText)
         {
-            ((IObjectConstraint)NKiwi.Framework.Expects.ForArgument.That(aText, "aText")).InstanceIsCreated();
+            ((IObjectConstraint)Velvotec.Assertions.Expects.ForArgument.That(aText, "aText")).InstanceIsCreated();
 
             byte[] sourceBytes = Encoding.UTF8.GetBytes(aText);
             DESCryptoServiceProvider cryptography = new DESCryptoServiceProvider();
@@ -107,7 +107,7 @@ namespace Velvotec.Libraries.Cryptography
         /// </returns>
         public static string Decrypt(string aText)
         {
-            ((IObjectConstraint)NKiwi.Framework.Expects.ForArgument.That(aText, "aText")).InstanceIsCreated();
+            ((IObjectConstraint)Velvotec.Assertions.Expects.ForArgument.That(aText, "aText")).InstanceIsCreated();
 
             DESCryptoServiceProvider cryptography = new DESCryptoServiceProvider();
             byte[] keyBytes = Encoding.UTF8.GetBytes(KeyString);

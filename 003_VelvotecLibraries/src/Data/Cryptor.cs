@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
-using Velvotec.Assertions.Expects;
+using static Velvotec.Assertions.Expects;
 
 namespace Velvotec.Libraries.Data
 {

@@ -86,9 +86,8 @@ namespace Velvotec.Libraries.IO
 					_scanProcessor = new AsynchronousProcessor();
 					_scanProcessor.Action += delegate(AsynchronousActionArgument param)
 					{
-						// The loop never exits by itself; it ends only when the processor is
-						// cancelled in StopScanForEvent.
-						while (true)
+						// The loop ends when the processor is cancelled in StopScanForEvent.
+						while (!param.HasCancelRequest)
 						{
 							// The first pass only records the drives present, so drives already
 							// mounted at start never raise Inserted.

@@ -4,9 +4,8 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Security.Cryptography;
 using System.Text;
 
-using Velvotec.Assertions.Expects;
+using static Velvotec.Assertions.Expects;
 using Velvotec.Libraries.Collections;
-using Velvotec.Libraries.IO.VisualStudio;
 using Velvotec.Libraries.Runtimes;
 using Velvotec.Libraries.Runtimes.Serialization;
 using Velvotec.Libraries.Text;
@@ -38,7 +37,7 @@ namespace Velvotec.Libraries.IO
         {
         }
 
-        private System.Text.Encoding _textEncoding = System.Text.Encoding.UTF8;
+        private System.Text.Encoding _textEncoding;
 
         /// <summary>Fileクラスの新しいインスタンスを初期化します。</summary>
         public File(System.IO.FileInfo aFileInfo)
@@ -89,6 +88,8 @@ namespace Velvotec.Libraries.IO
         {
             get
             {
+                //	設定されたエンコードフォーマットがあれば、それを返す
+                if (this._textEncoding != null) { return this._textEncoding; }
                 if (this.IsExists == false || this.Length == 0)
                 {
                     //	エンコードフォーマットが分からなければ、標準エンコードを返す
@@ -697,7 +698,7 @@ namespace Velvotec.Libraries.IO
         /// <exception cref="System.ArgumentException">対象のインスタンスがnullなどの理由により生成していない場合。</exception>
         public static implicit operator Shortcut(File aFile)
         {
-            ForArgument.That(aFile, "aFile").InstanceIsCreated();
+            ForArgument.That((object)aFile, "aFile").InstanceIsCreated();
 
             return new Shortcut(aFile.FullName);
         }
@@ -707,7 +708,7 @@ namespace Velvotec.Libraries.IO
         /// <exception cref="System.ArgumentException">対象のインスタンスがnullなどの理由により生成していない場合。</exception>
         public static implicit operator InternetShortCut(File aFile)
         {
-            ForArgument.That(aFile, "aFile").InstanceIsCreated();
+            ForArgument.That((object)aFile, "aFile").InstanceIsCreated();
 
             return new InternetShortCut((string)aFile);
         }
@@ -719,6 +720,13 @@ namespace Velvotec.Libraries.IO
             if (aFile.IsNull()) { throw new System.ArgumentNullException("aFile"); }
 
             return aFile.FileInfo;
+        }
+
+
+        /// <summary>ファイルのパスからFileへ明示的に変換します。</summary>
+        public static explicit operator File(string aFilePath)
+        {
+            return new File(aFilePath);
         }
 
 

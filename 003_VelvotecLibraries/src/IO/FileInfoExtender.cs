@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Velvotec.Libraries.Locales;
 
 namespace Velvotec.Libraries.IO {
 

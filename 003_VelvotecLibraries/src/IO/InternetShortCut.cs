@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
-using Velvotec.Assertions.Expects;
+using static Velvotec.Assertions.Expects;
 using Velvotec.Libraries.Collections;
 using Windows.APIs.Shell32;
 

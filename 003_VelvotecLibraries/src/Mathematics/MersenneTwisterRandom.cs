@@ -65,11 +65,11 @@ namespace Velvotec.Libraries.Mathematics
         #region コンストラクタ
 
         ///<summary>
-        /// 既定のシード値 (4357) で初期化します。指定したシード値は使用しません。
+        /// シード値を指定して初期化します。
         ///</summary>
         ///<param name="aSeedNumber">シード(乱数表)値です。</param>
         public MersenneTwisterRandom(double aSeedNumber)
-            : this(4357)
+            : this((uint)aSeedNumber)
         {
         }
 

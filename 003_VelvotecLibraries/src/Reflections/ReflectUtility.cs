@@ -313,9 +313,8 @@ namespace Velvotec.Libraries.Reflections
         ///<returns>現在のアセンブリです。</returns>
         public static List<Assembly> GetCurrentAssemblies()
         {
-            // Uses the parent of the executing assembly's FullName (its display name, not its
-            // location) as the directory.
-            return GetAssemblies(System.IO.Directory.GetParent(Assembly.GetExecutingAssembly().FullName));
+            // Uses the folder of the executing assembly's file.
+            return GetAssemblies(System.IO.Directory.GetParent(Assembly.GetExecutingAssembly().Location));
         }
 
         ///<summary>
@@ -349,9 +348,8 @@ namespace Velvotec.Libraries.Reflections
             Directory lDirectory = new Directory(aTargetDirectoryInfo);
             lDirectory.AllSubFiles.Enumerate( (IO.IFileElement anItem, ref int anIndex) =>
                 {
-                    // Files that are not dlls are still loaded if IsDotNetAssembly accepts them,
-                    // and a non-.NET dll is loaded regardless.
-                    if (anItem.Extension.ToLower() == "dll" || IsDotNetAssembly( new FileInfo(anItem.FullName)  ) )
+                    // Only .NET dlls are loaded.
+                    if (anItem.Extension.ToLower() == "dll" && IsDotNetAssembly( new FileInfo(anItem.FullName)  ) )
                     {
                         assemblies.Add(Assembly.LoadFile(anItem.FullName));
                     }
@@ -368,8 +366,7 @@ namespace Velvotec.Libraries.Reflections
         ///<returns>ファイル情報です。</returns>
         public static FileInfo GetFileInfo(Assembly aSourceAssembly)
         {
-            // Builds the path from the assembly display name, not its location.
-            return new FileInfo(aSourceAssembly.FullName);
+            return new FileInfo(aSourceAssembly.Location);
         }
 
         ///<summary>

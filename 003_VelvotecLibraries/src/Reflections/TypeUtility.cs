@@ -291,7 +291,7 @@ namespace Velvotec.Libraries.Reflections
 		/// <param name="aTargetType"></param>
 		/// <param name="anInterfaceTypeFullName"></param>
 		/// <returns></returns>
-		public static bool IsMountsInterface(Type aTargetType, string anInterfaceTypeFullName)
+		public static bool IsMountsInterface(this Type aTargetType, string anInterfaceTypeFullName)
 		{
 			if (aTargetType == null)
 			{

@@ -1,11 +1,10 @@
 using System.Security.Cryptography;
 using System;
-using Velvotec.Assertions.Expects;
+using static Velvotec.Assertions.Expects;
 using Velvotec.Libraries.Collections;
 
 using Int32 = System.Int32;
 using Rectangle = System.Drawing.Rectangle;
-using Velvotec.Libraries.Collections.Extensions;
 
 namespace Velvotec.Libraries.Table
 {

@@ -124,8 +124,8 @@ namespace Velvotec.Libraries.Table
         {
             get
             {
-                if (this.IsLeftEnd)
-                    return this.Matrix[X - 1, Y];
+                if (!this.IsLeftEnd)
+                    return this.Matrix[Y, X - 1];
                 throw new InvalidOperationException("���ɃZ���͑��݂��܂���B");
             }
         }
@@ -137,8 +137,8 @@ namespace Velvotec.Libraries.Table
         {
             get
             {
-                if (this.IsRightEnd)
-                    return this.Matrix[X + 1, Y];
+                if (!this.IsRightEnd)
+                    return this.Matrix[Y, X + 1];
                 throw new InvalidOperationException("�E�ɃZ���͑��݂��܂���B");
             }
         }
@@ -150,8 +150,8 @@ namespace Velvotec.Libraries.Table
         {
             get
             {
-                if (IsUpperEnd)
-                    return this.Matrix[X, Y - 1];
+                if (!IsUpperEnd)
+                    return this.Matrix[Y - 1, X];
                 throw new InvalidOperationException("��ɃZ���͑��݂��܂���B");
             }
         }
@@ -163,8 +163,8 @@ namespace Velvotec.Libraries.Table
         {
             get
             {
-                if (IsLowerEnd)
-                    return this.Matrix[this.X, Y + 1];
+                if (!IsLowerEnd)
+                    return this.Matrix[Y + 1, this.X];
                 throw new InvalidOperationException("���ɃZ���͑��݂��܂���B");
             }
         }
@@ -243,7 +243,7 @@ namespace Velvotec.Libraries.Table
                 else if (this._x <= -1)
                 {
                     if (CanLoopMoving)
-                        this._x = this._x.Difference(Width) % -this._x;
+                        this._x = (this._x % Width + Width) % Width;
                     else
                         throw new InvalidOperationException("���݈ʒu�� -1 �ȉ��ł��B" + Environment.NewLine + "��� : X == " + this.X);
                 }
@@ -284,7 +284,7 @@ namespace Velvotec.Libraries.Table
                 else if (this._y <= -1)
                 {
                     if (this.CanLoopMoving)
-                        this._y = this._y.Difference(Height) % -this._y;
+                        this._y = (this._y % Height + Height) % Height;
                     else
                         throw new InvalidOperationException("���݂̈ʒu�� -1 �ȉ��ł��B" + Environment.NewLine + "��� : Y == " + this.Y);
                 }
@@ -480,9 +480,9 @@ namespace Velvotec.Libraries.Table
             get
             {
                 if (Y == Height - 1)
-                    return false;
-                else
                     return true;
+                else
+                    return false;
             }
         }
 

@@ -40,7 +40,7 @@ namespace Velvotec.Libraries.Table
 
 			// Row 0 of the source supplies the column name. Every later row adds one cell to the
 			// column.
-			for (int i = 0; i < aSourceModel.Height; i++)
+			for (int i = 0; i <= aSourceModel.Height; i++)
 			{
                 if (i == 0)
                 {
@@ -49,7 +49,7 @@ namespace Velvotec.Libraries.Table
                 }
                 else
                 {
-                    this._sells.Add(new TableSell<T>(aSourceModel, new System.Drawing.Point(anIndex + 1, i)));
+                    this._sells.Add(new TableSell<T>(aSourceModel, new System.Drawing.Point(anIndex, i - 1)));
                 }
 			}
 		}

@@ -69,8 +69,8 @@ namespace Velvotec.Libraries.Table
         {
             get
             {
-                // Table coordinates skip the header row and column, so both are shifted by 1.
-                return new TableSell<T>(this, new Point(aX + 1, aY + 1));
+                // The cell keeps table coordinates; it skips the header row and column itself.
+                return new TableSell<T>(this, new Point(aX, aY));
             }
             set
             {
@@ -100,11 +100,13 @@ namespace Velvotec.Libraries.Table
                 this._size = new Size(this.SourceTable.GetLength(1) - 1, this.SourceTable.GetLength(0) - 1);
                 this._columns = new List<TableColumn<T>>();
 
-                // One TableColumn is built for each index of source dimension 1.
-                for (int i = 0; i < this.SourceTable.GetLength(1); i++)
+                // One TableColumn is built for each data column and one TableRow for each data row.
+                for (int i = 0; i < this.Width; i++)
                 {
                     this._columns.Add(new TableColumn<T>(this, i));
                 }
+                this._row.Clear();
+                for (int i = 0; i < this.Height; i++) { this._row.Add(new TableRow<T>(this, i)); }
             }
         }
 
@@ -189,8 +191,7 @@ namespace Velvotec.Libraries.Table
         /// </summary>
         public TableSell<T> GetSellOf(int aX, int aY)
         {
-            // The point is passed through unchanged. TableSell requires both coordinates to be at
-            // least 2.
+            // The point is passed through unchanged, in table coordinates.
             return new TableSell<T>(this, new Point(aX, aY));
         }
 

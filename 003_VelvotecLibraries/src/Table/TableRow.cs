@@ -41,7 +41,7 @@ namespace Velvotec.Libraries.Table
 
             // Column 0 of the source supplies the row name. Every later column adds one cell to
             // the row.
-            for (int i = 0; i < aSourceModel.Width; i++)
+            for (int i = 0; i <= aSourceModel.Width; i++)
             {
                 if (i == 0)
                 {
@@ -50,7 +50,7 @@ namespace Velvotec.Libraries.Table
                 }
                 else
                 {
-                    this._sells.Add(new TableSell<T> (aSourceModel, new Point(i, anIndex + 1)));
+                    this._sells.Add(new TableSell<T> (aSourceModel, new Point(i - 1, anIndex)));
                 }
 			}
 		}

@@ -27,11 +27,12 @@ namespace Velvotec.Libraries.Table
         {
             if (aSourceModel == null)
                 throw new ArgumentNullException("aSourceModel");
-            // X and Y must both be at least 2, otherwise ArgumentOutOfRangeException is thrown.
-            if (aPoint.X <= 1)
-                throw new ArgumentOutOfRangeException("1 �ȉ��ł�", "aPoint");
-            if (aPoint.Y <= 1)
-                throw new ArgumentOutOfRangeException("1 �ȉ��ł�", "aPoint");
+            // The point is in table coordinates (0 is the first data column or row), so X and Y
+            // must not be negative, otherwise ArgumentOutOfRangeException is thrown.
+            if (aPoint.X < 0)
+                throw new ArgumentOutOfRangeException("aPoint", "負の値です。");
+            if (aPoint.Y < 0)
+                throw new ArgumentOutOfRangeException("aPoint", "負の値です。");
             this._tableModel = aSourceModel;
             this._point = aPoint;
         }
@@ -126,8 +127,7 @@ namespace Velvotec.Libraries.Table
 		{
 			get
 			{
-				// This is true only when X is exactly 1.
-				return X == 1;
+				return X == 0;
 			}
 		}
 
@@ -138,7 +138,7 @@ namespace Velvotec.Libraries.Table
 		{
 			get
 			{
-				return this.TableModel.Width == X - 1;
+				return this.TableModel.Width == X + 1;
 			}
 		}
 
@@ -149,7 +149,7 @@ namespace Velvotec.Libraries.Table
 		{
 			get
 			{
-				return Y == 1;
+				return Y == 0;
 			}
 		}
 
@@ -160,7 +160,7 @@ namespace Velvotec.Libraries.Table
 		{
 			get
 			{
-				return this.TableModel.Height == this.Y - 1;
+				return this.TableModel.Height == this.Y + 1;
 			}
 		}
 

@@ -101,7 +101,7 @@ namespace Velvotec.Libraries.Text {
 				if (CurrentIndex.IsZero()) {
 					return "";
 				} else {
-					return Text.Substring(0, CurrentIndex - 1);
+					return Text.Substring(0, CurrentIndex);
 				}
 			}
 		}

@@ -117,7 +117,7 @@ namespace Velvotec.Libraries.Text
                 // An empty file yields null rather than an encoding.
                 if (aFileStream.Length <= 0)
                     return null;
-                byte[] aBytes = new byte[aFileStream.Length - 1];
+                byte[] aBytes = new byte[aFileStream.Length];
                 aFileStream.Read(aBytes, 0, aBytes.Length);
                 return GetEncoding(aBytes);
             }

@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using Velvotec.Libraries.Collections;
 using Velvotec.Assertions;
+using Velvotec.Assertions.Core;
 
 namespace Velvotec.Libraries.Text
 {

@@ -3,6 +3,7 @@ using System.Text.RegularExpressions;
 
 using Velvotec.Assertions;
 using Velvotec.Assertions.Constraints;
+using Velvotec.Assertions.Core;
 
 namespace Velvotec.Libraries.Text {
 	/// <summary>

@@ -6,6 +6,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Runtime.Serialization;
 using Velvotec.Assertions;
+using Velvotec.Assertions.Core;
 using Velvotec.Libraries.Collections;
 using Velvotec.Libraries.Text;
 
@@ -263,7 +264,7 @@ namespace Velvotec.Libraries.Tree {
         /// <summary>
         /// Occurs when NameChanged  
         /// </summary>
-        public event EventHandler<PropertyTransitedEventArgs<TValue>> NameChanged {
+        public event EventHandler<PropertyTransitedEventArgs<string>> NameChanged {
             [MethodImpl(MethodImplOptions.Synchronized)]
             add { EventHandlers.AddHandler("NameChanged", value); }
             [MethodImpl(MethodImplOptions.Synchronized)]
@@ -710,6 +711,19 @@ namespace Velvotec.Libraries.Tree {
             if (anInfo == null) { throw new System.ArgumentNullException("anInfo"); }
             var handler = new SerializationHandler();
             handler.BuildSerializationInfo(this, anInfo);
+        }
+
+        /// <summary>
+        /// A deep copy of the model, made by serializing it and reading it back; the values must be
+        /// serializable.
+        /// </summary>
+        public ITreeElement<TValue> Clone() {
+            var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            using (var stream = new System.IO.MemoryStream()) {
+                formatter.Serialize(stream, this);
+                stream.Position = 0;
+                return (ITreeElement<TValue>)formatter.Deserialize(stream);
+            }
         }
         #endregion Serializable
 

@@ -4,6 +4,7 @@ using System.Xml;
 
 using Velvotec.Libraries.Text;
 using Velvotec.Libraries.IO;
+using EncodingProvider = Velvotec.Libraries.Text.EncodingProvider;
 
 namespace Velvotec.Libraries.Xml
 {

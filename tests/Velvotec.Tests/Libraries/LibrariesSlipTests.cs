@@ -1,0 +1,84 @@
+using System;
+using System.Linq;
+using System.Text;
+using NUnit.Framework;
+using Velvotec.Libraries;
+using Velvotec.Libraries.Mathematics;
+using Velvotec.Libraries.Reflections;
+using Velvotec.Libraries.Table;
+using Velvotec.Libraries.Tree;
+using File = Velvotec.Libraries.IO.File;
+using FileInfo = System.IO.FileInfo;
+using Path = System.IO.Path;
+using EncodingProvider = Velvotec.Libraries.Text.EncodingProvider;
+
+namespace Velvotec.Tests.Libraries
+{
+    /// <summary>
+    /// The slips mended in Velvotec.Libraries, each on the path of a job.
+    /// </summary>
+    [TestFixture]
+    public class LibrariesSlipTests : TemporaryFolderTests
+    {
+        [Test]
+        public void MersenneTwisterUsesADoubleSeed()
+        {
+            Assert.AreNotEqual(new MersenneTwisterRandom(1d).Next(), new MersenneTwisterRandom(2d).Next());
+        }
+
+        [Test]
+        public void FileTextReadsEveryByteAndUsesTheEncodingSet()
+        {
+            Assert.AreEqual("a", new File(Write("one.txt", "a", new UTF8Encoding(false))).Text);
+
+            var file = new File(Write("set.txt", "abc", new UTF8Encoding(false)));
+            file.TextEncoding = EncodingProvider.ShiftJis;
+            file.Text = "日本語";
+            CollectionAssert.AreEqual(Encoding.GetEncoding(932).GetBytes("日本語"), System.IO.File.ReadAllBytes(file.FullName));
+            Assert.AreEqual("日本語", file.Text);
+        }
+
+        [Test]
+        public void TreeModelRaisesNameChanged()
+        {
+            var model = new TreeModel<int>();
+            string newName = null;
+            model.NameChanged += (sender, e) => newName = e.NewValue;
+            model.Name = "numbers";
+            Assert.AreEqual("numbers", newName);
+        }
+
+        [Test]
+        public void MatrixVisitorNeighboursAndWrapping()
+        {
+            var visitor = new MatrixVisitor<int>(new[,] { { 1, 2, 3 }, { 4, 5, 6 } });
+            visitor.ToRight();
+            Assert.AreEqual(new[] { 1, 3, 5 }, new[] { visitor.Left, visitor.Right, visitor.Bottom });
+            Assert.Throws<InvalidOperationException>(() => { int upper = visitor.Upper; });
+            Assert.IsFalse(visitor.IsLowerEnd);
+
+            visitor.CanLoopMoving = true;
+            visitor.X = -1;
+            Assert.AreEqual(2, visitor.X);
+        }
+
+        [Test]
+        public void ReflectUtilityUsesAssemblyFilesAndLoadsOnlyDotNetDlls()
+        {
+            var assembly = typeof(File).Assembly;
+            Assert.AreEqual(assembly.Location, ReflectUtility.GetFileInfo(assembly).FullName);
+            Assert.IsNotEmpty(ReflectUtility.GetCurrentAssemblies());
+
+            System.IO.File.Copy(assembly.Location, Path.Combine(Folder, "Velvotec.Libraries.dll"));
+            Write("native.dll", "not an assembly", Encoding.ASCII);
+            var loaded = ReflectUtility.GetAllAssemblies(new System.IO.DirectoryInfo(Folder));
+            Assert.AreEqual("Velvotec.Libraries", loaded.Single().GetName().Name);
+        }
+
+        [Test]
+        public void PercentageWithoutJScript()
+        {
+            Assert.AreEqual(33, MathUtility.GetPercentage(3, 1));
+        }
+    }
+}

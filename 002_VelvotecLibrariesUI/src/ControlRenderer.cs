@@ -118,7 +118,7 @@ namespace Velvotec.Libraries.UI
                     return;
                 }
 
-                if (value != null && _bodyBrush == null)
+                if (value != null && _framePen == null)
                 {
                     // フレームペンを取り付ける
                     _framePen = value;
@@ -345,13 +345,13 @@ namespace Velvotec.Libraries.UI
                                Color aFrameColor)
             : this(
                 new LinearGradientBrush(new Rectangle(0, 0, 1, 1), aBackgroundStartColor, aBackgroundEndColor,
-                                        aGradientMode), new Pen(aFrameColor), 0) { }
+                                        aGradientMode), aGradientMode, new Pen(aFrameColor), 0) { }
 
         public ControlRenderer(Color aBackgroundStartColor, Color aBackgroundEndColor, LinearGradientMode aGradientMode,
                                Color aFrameColor, int aRoundedWidth)
             : this(
                 new LinearGradientBrush(new Rectangle(0, 0, 1, 1), aBackgroundStartColor, aBackgroundEndColor,
-                                        aGradientMode), new Pen(aFrameColor, 1), aRoundedWidth) { }
+                                        aGradientMode), aGradientMode, new Pen(aFrameColor, 1), aRoundedWidth) { }
 
         public ControlRenderer(Brush aBackgroundBrush, Pen aFramePen) : this(aBackgroundBrush, aFramePen, 0){}
 

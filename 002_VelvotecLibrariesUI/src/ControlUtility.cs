@@ -14,7 +14,7 @@ namespace Velvotec.Libraries.UI
 
     using Velvotec.Assertions;
 
-    using Windows.APIs.User32;
+    using global::Windows.APIs.User32;
 
 	/// <summary>
 	/// This class holds static helpers that draw on, measure and inspect existing controls.
@@ -47,7 +47,7 @@ namespace Velvotec.Libraries.UI
         {
 			get
 			{
-                return User32Api.GetSystemMetrics(SystemMetricsType.SM_CYFRAME);
+                return User32Api.GetSystemMetrics(SystemMetricsType.SM_CXFRAME);
 			}
         }
 

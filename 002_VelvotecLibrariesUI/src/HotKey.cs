@@ -264,7 +264,7 @@ namespace Velvotec.Libraries.UI
 			}
 			// 入力されたかをチェック
 
-			Keys normalizedKeys = KeysUtility.Normalize( anArgument.KeyData );
+			Keys normalizedKeys = KeysUtility.Normalize( anArgument.KeyCode );
 
 			if ( normalizedKeys.ToString().Contains( "D0, Oemtilde" ) ||
 				normalizedKeys.ToString().Contains( "D1, Oemtilde" ) ||

@@ -13,7 +13,7 @@ namespace Velvotec.Libraries.UI {
 			set;
 		}
 
-		ControlCollection Controls {
+		Control.ControlCollection Controls {
 			get;
 		}
 

@@ -2,11 +2,9 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
-using Velvotec.Libraries.Drawing;
 using Velvotec.Libraries.Diagnostics;
 using Velvotec.Libraries.Threading;
 using Velvotec.Libraries.UI.Windows;
-using Velvotec.Libraries.Win32;
 
 namespace Velvotec.Libraries.UI
 {
@@ -81,9 +79,9 @@ namespace Velvotec.Libraries.UI
 
 					}while( TimeWatch.ElapsedMilliseconds < AutoCloseMillisecond );
 
-					Hide();
-
-					Close();
+					// Hide and Close run on the form's own thread, as Windows Forms requires (Mono's X11
+					// driver would wait on this worker thread for the unmap forever).
+					Invoke( ( MethodInvoker )delegate { Hide(); Close(); } );
 				};
 
 				aAsynchronousProcessor.Start();

@@ -3,10 +3,8 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Velvotec.Libraries.Diagnostics;
-using Velvotec.Libraries.Drawing;
 using Velvotec.Libraries.Mathematics;
 using Velvotec.Libraries.UI.Windows;
-using Velvotec.Libraries.Win32;
 
 namespace Velvotec.Libraries.UI
 {
@@ -366,8 +364,6 @@ namespace Velvotec.Libraries.UI
 				_progressPercentage = value;
 
 				myPercentageLabel.Text = ProgressPercentage + " %";
-
-				myProgressLabel.Text = DateTime.Now.Millisecond.ToString();
 
 				// The bar is drawn directly on the control outside its Paint event, so a later
 				// repaint of the control can cover it. At 40 % of 723 px, the fill is 289 px wide.

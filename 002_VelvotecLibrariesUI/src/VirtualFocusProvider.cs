@@ -1,6 +1,6 @@
 using System;
 using Velvotec.Libraries.UI.Lists;
-using NKiwi.Framework;
+using Velvotec.Assertions;
 
 namespace Velvotec.Libraries.UI
 {

@@ -19,6 +19,11 @@ namespace Velvotec.Libraries
             return string.IsNullOrEmpty(aText);
         }
 
+        public static bool IsSingleLine(this string aText)
+        {
+            return Velvotec.Assertions.Judges.That(aText).IsSingleLine;
+        }
+
         public static bool IsEmptyByTrimmed(this string aText)
         {
             return aText.Trim().Length == 0;
@@ -106,7 +111,31 @@ namespace Velvotec.Libraries
             {
                 if (process.Id != currentId) return true;
             }
+            // Under Mono another program's process is named after the runtime ("mono-sgen"): the
+            // program is the first .exe in the runtime's command line (/proc/<id>/cmdline).
+            foreach (Process process in Process.GetProcesses())
+            {
+                if (process.Id != currentId && aProcessName.Equals(monoProgramName(process.Id), StringComparison.OrdinalIgnoreCase)) return true;
+            }
             return false;
+        }
+
+        private static string monoProgramName(int aProcessId)
+        {
+            try
+            {
+                string[] arguments = System.IO.File.ReadAllText("/proc/" + aProcessId + "/cmdline").Split('\0');
+                if (!System.IO.Path.GetFileName(arguments[0]).StartsWith("mono")) return null;
+                foreach (string argument in arguments)
+                {
+                    if (argument.EndsWith(".exe", StringComparison.OrdinalIgnoreCase)) return System.IO.Path.GetFileNameWithoutExtension(argument);
+                }
+            }
+            catch (Exception)
+            {
+                // no /proc (Windows) or the process has ended
+            }
+            return null;
         }
     }
 }

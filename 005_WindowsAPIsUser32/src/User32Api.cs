@@ -246,7 +246,7 @@ namespace Windows.APIs.User32
         /// processed the message, while PostMessageA returns at once.
         /// </summary>
         [DllImport("user32.dll", EntryPoint = "SendMessage")]
-        public static extern int SendMessage(global::System.IntPtr hWnd, WindowsMessageKind Msg, global::System.IntPtr wParam, global::System.IntPtr lParam);
+        public static extern global::System.IntPtr SendMessage(global::System.IntPtr hWnd, WindowsMessageKind Msg, global::System.IntPtr wParam, global::System.IntPtr lParam);
 
         [DllImport("user32.dll", EntryPoint = "SetClassLongA")]
         public static extern int SetClassLongA(int hwnd, int nIndex, int dwNewLong);

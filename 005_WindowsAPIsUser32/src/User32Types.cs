@@ -195,7 +195,13 @@ namespace Windows.APIs.User32
     public enum MouseOperationKind : int { }
 
     [Flags]
-    public enum ModufuerKind : uint { }
+    public enum ModufuerKind : uint
+    {
+        MOD_ALT = 0x1,
+        MOD_CONTROL = 0x2,
+        MOD_SHIFT = 0x4,
+        MOD_WIN = 0x8,
+    }
 
     public enum UpdateLayeredWindowFlags : uint { }
 

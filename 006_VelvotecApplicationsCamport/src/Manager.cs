@@ -181,14 +181,13 @@ namespace Velvotec.Applications.Camport {
 			}
 		}
 		/// <summary>
-		/// Settings must load before the main form reads them; the online version check is skipped
-		/// for AutoPlay automation runs.
+		/// Settings must be loaded (Startup does it) before the main form reads them; the online
+		/// version check is skipped for AutoPlay automation runs.
 		/// </summary>
 		public static void Start() {
 			if (IsDebugging) {
 				Resources.DebuggingSound.PlayAsynchronous();
 			}
-			Settings.Load();
 			if (EnabledAutomation == false) {
 				OnlineVersionChecker checker = new OnlineVersionChecker((string)ApplicationFile, ApplicationName, Version, ApplicationUri.ToString());
 				checker.Check();

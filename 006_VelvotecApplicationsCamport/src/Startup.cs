@@ -103,6 +103,9 @@ public static class Startup
 
 
 
+	    // Settings load before a folder argument is applied, so the saved folder does not replace it.
+	    Manager.Settings.Load();
+
 	    if (arguments.HasItem)
 	    {
 
@@ -152,7 +155,7 @@ public static class Startup
         if (!supportAsyncArguments) return;
 
         IpcClientChannel c = new IpcClientChannel();
-        ChannelServices.RegisterChannel(c, true);
+        ChannelServices.RegisterChannel(c, false);
         string s = "";
 
         if (Manager.IsDebugging)
@@ -201,15 +204,18 @@ public static class Startup
 
         IpcServerChannel c = new IpcServerChannel(name.ToLower());
 
-        ChannelServices.RegisterChannel(c, true);
+        ChannelServices.RegisterChannel(c, false);
 
         RemoteMessage m = new RemoteMessage();
         System.Runtime.Remoting.RemotingServices.Marshal(m, "message", typeof(RemoteMessage));
 
 
 
+        // Messages arrive on a remoting thread; the window is reached on its own thread.
         m.RecivedMessage += delegate(string aMessage)
         {
+	    Manager.MainForm.BeginInvoke((System.Windows.Forms.MethodInvoker)delegate
+	    {
 	    // Any message starting with "/auto" turns automation on and runs the main form
 	    // immediately; everything else is taken as a source folder path.
 	    if (aMessage.ToLower().StartsWith("/auto"))
@@ -221,6 +227,7 @@ public static class Startup
 	    {
 	        Manager.SetSourceDicrectoryPath(aMessage);
 	    } 
+	    });
         };
     }
 

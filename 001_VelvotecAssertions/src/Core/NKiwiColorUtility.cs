@@ -17,7 +17,7 @@ namespace Velvotec.Assertions.Core {
   /// <summary>
   /// 色情報を扱うクラスです。
   /// </summary>
-  internal static class NKiwiColorUtility {
+  public static class NKiwiColorUtility {
     /// <summary>
     /// 色名から色情報を生成します。
     /// </summary>
@@ -290,7 +290,7 @@ namespace Velvotec.Assertions.Core {
     /// </summary>
     /// <param name="aColor">色情報。</param>
     /// <returns>色情報文字列。</returns>
-    internal static string GetOmmitedColorName ( Color aColor ) {
+    public static string GetOmmitedColorName ( Color aColor ) {
       
       if ( IsEqual( aColor ,Color.Red ) ) {
         return "r";

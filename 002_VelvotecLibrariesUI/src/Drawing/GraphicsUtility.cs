@@ -117,7 +117,7 @@ namespace Velvotec.Libraries.UI.Drawing
 		/// <param name="aGraphics">描画対象の Graphics オブジェクト情報</param>
 		/// <param name="aSize">サイズ</param>
 		/// <param name="aColor">色</param>
-		public static void DrawFrame(Graphics aGraphics, Size aSize, System.Drawing.Color aColor)
+		public static void DrawFrame(this Graphics aGraphics, Size aSize, System.Drawing.Color aColor)
 		{
 			if (aGraphics.IsNull()) {
 				throw new ArgumentNullException("aGraphics");
@@ -231,7 +231,7 @@ namespace Velvotec.Libraries.UI.Drawing
 		/// <param name="aGraphics">描画対象の Graphics オブジェクト情報</param>
 		/// <param name="aSize">サイズ</param>
 		/// <param name="aBrush">ブラシ</param>
-		public static void Fill(Graphics aGraphics, Size aSize, Brush aBrush)
+		public static void Fill(this Graphics aGraphics, Size aSize, Brush aBrush)
 		{
 			if (aGraphics.IsNull()) {
 				throw new ArgumentNullException("aGraphics");

@@ -217,10 +217,11 @@ namespace Velvotec.Libraries.UI.Lists
             if (!CheckBoxes)
             {
                 base.OnMouseClick(e);
+                return;
             }
             ListViewItem item = GetItemAt(e.Location.X, e.Location.Y);
-            ListViewItem.ListViewSubItem subItem = item.GetSubItemAt(e.Location.X, e.Location.Y);
-            if (item.SubItems[0] == subItem)
+            ListViewItem.ListViewSubItem subItem = item?.GetSubItemAt(e.Location.X, e.Location.Y);
+            if (item != null && item.SubItems[0] == subItem)
             {
                 if (item.Checked)
                 {

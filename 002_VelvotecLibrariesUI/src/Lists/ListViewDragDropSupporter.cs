@@ -153,6 +153,11 @@ namespace Velvotec.Libraries.UI.Lists
             }
             System.Drawing.Point targetPoint = View.PointToClient(new System.Drawing.Point(args.X, args.Y));
             ListViewItem itemAt = View.GetItemAt(targetPoint.X, targetPoint.Y);
+            // A drop on empty space is refused, as OnDragOver refuses it.
+            if (itemAt == null)
+            {
+                return;
+            }
             _targetItem = itemAt;
             foreach (ListViewItem item in _selectedItems)
             {
@@ -166,10 +171,10 @@ namespace Velvotec.Libraries.UI.Lists
             // the snapshot first keeps the rows in their original order: inserting B then A at
             // index 1 gives B A C D in the example above.
             _selectedItems.Reverse();
-            ListViewSortComparer comparer = (ListViewSortComparer) View.ListViewItemSorter;
-            // This assumes the view's sorter is a ListViewSortComparer. The comparer is switched
-            // off during the insert so the view does not re-sort the moved rows back out of place.
-            comparer.Enabled = false;
+            ListViewSortComparer comparer = View.ListViewItemSorter as ListViewSortComparer;
+            // A ListViewSortComparer is switched off during the insert so the view does not
+            // re-sort the moved rows back out of place.
+            if (comparer != null) comparer.Enabled = false;
             View.BeginUpdate();
             foreach (ListViewItem item in _selectedItems)
             {
@@ -178,7 +183,7 @@ namespace Velvotec.Libraries.UI.Lists
                 View.Items.Insert(index, (ListViewItem)item.Clone());
             }
             View.EndUpdate();
-            comparer.Enabled = true;
+            if (comparer != null) comparer.Enabled = true;
         }
 
         private bool IsContainsListViewItem(DragEventArgs args)

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Reflection;
 
-namespace Velvotec.Libraries.UI.Resources {
+namespace Velvotec.Libraries {
   internal static class ResourceUtility {
     private static Assembly _assembly;
     private static Assembly Assembly {

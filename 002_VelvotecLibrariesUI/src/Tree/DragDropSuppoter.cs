@@ -185,7 +185,7 @@ namespace Velvotec.Libraries.UI.Tree
                 // ドラッグ可能なら
                 if ( IsDraggable( td, targetNode ) == true )
                 {
-                    View.Nodes.Remove( td );
+                    td.Remove();
 
                     targetNode.Nodes.Add( dropNodeWork );
                     targetNode.Expand();

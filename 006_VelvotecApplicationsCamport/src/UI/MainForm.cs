@@ -6,15 +6,13 @@ using System.IO;
 using System.Windows.Forms;
 using Velvotec.Applications.Camport;
 using Velvotec.Applications.Camport.Data;
-using Velvotec.Applications.Camport.Exporting;
-using Velvotec.Applications.Camport.Properties;
 using Velvotec.Libraries;
 using Velvotec.Libraries.IO;
 using Velvotec.Libraries.Media;
 using Velvotec.Libraries.Runtimes;
 using Velvotec.Libraries.Threading;
 using Velvotec.Libraries.UI;
-using Velvotec.Libraries.UI.Configurations;
+using Velvotec.Libraries.UI.Windows;
 using Velvotec.Libraries.UI.Images;
 using Velvotec.Libraries.Collections;
 using FileAttributes=System.IO.FileAttributes;
@@ -662,7 +660,7 @@ namespace Velvotec.Applications.Camport.UI
                     if(aDrive.RootDirectory.FullName.ToLower().StartsWith("a")) continue; // A ドライブは発見しない
                     // Only a DCIM folder at a drive root counts as a camera card. With several
                     // cards, the last drive that has one wins.
-                    aPhotoDirectory = new Directory(aDrive.RootDirectory.FullName + @"\DCIM\");
+                    aPhotoDirectory = new Directory(aDrive.RootDirectory.FullName.TrimEnd('\\', '/') + @"\DCIM\"); // a root ends with its separator ("C:\", "/")
                     aBeforeSourceDirectoryPath = mySourceFolderPathTextBox.Text;
 
                     if (aPhotoDirectory.IsExists)
@@ -701,7 +699,7 @@ namespace Velvotec.Applications.Camport.UI
 				if (Settings.EnabledAutoFindFolderPath)
 				{
 					var aDriveInfo = args.Drive;
-					var aPhotoDirectory = new Directory(aDriveInfo.RootDirectory.FullName + @"\DCIM\");
+					var aPhotoDirectory = new Directory(aDriveInfo.RootDirectory.FullName.TrimEnd('\\', '/') + @"\DCIM\");
 					var aBeforeSourceDirectoryPath = mySourceFolderPathTextBox.Text;
 					// A drive without DCIM leaves the current source path unchanged and shows no
 					// message.
@@ -867,7 +865,7 @@ namespace Velvotec.Applications.Camport.UI
 
 			myFileListBox.Items.Clear();
 			myPhotoPictureBox.SizeMode = PictureBoxSizeMode.CenterImage;
-			updatePhoto(Resources.waiting);
+			updatePhoto(Manager.Resources.WaitingBitmap);
 			myProcessingButton.Enabled = false;
 			myCancelButton.Enabled = true;
 			myMessageLabel.Text = "";

@@ -1,5 +1,4 @@
-using Velvotec.Assertions.Expects;
-using Velvotec.Libraries.UI.Components;
+using static Velvotec.Assertions.Expects;
 using System;
 using System.ComponentModel;
 using System.Drawing;

@@ -53,6 +53,19 @@ namespace Velvotec.Tests.UI
             Assert.IsTrue(hotKey.IsMatch(new KeyEventArgs(Keys.A | Keys.Control | Keys.Shift | Keys.Alt)));
             Assert.IsFalse(hotKey.IsMatch(new KeyEventArgs(Keys.A | Keys.Control)));
             Assert.IsFalse(hotKey.IsMatch(new KeyEventArgs(Keys.B | Keys.Control | Keys.Shift)));
+
+            var owner = Show(new TextBox());
+            X11.Focus(owner.Handle);
+            Pump(() => Form.ActiveForm == owner);
+            int called = 0;
+            hotKey.Callied += (sender, e) => called++;
+            hotKey.Regist();
+            SendKeys.SendWait("^+a");
+            hotKey.Unregist();
+            SendKeys.SendWait("^+a");
+            Pump(() => false, 200);
+            Assert.AreEqual(1, called);
+            owner.Close();
         }
 
         [Test]
@@ -258,14 +271,23 @@ namespace Velvotec.Tests.UI
             Assert.AreEqual(new Size(50, 50), ResourceProvider.WaitAnimation50x50SizeImage.Size);
         }
 
-        /// <summary>Reads _NET_WM_WINDOW_OPACITY of a window's top-level X window.</summary>
+        /// <summary>The X server, where the test needs what a window manager would do or see.</summary>
         private static class X11
         {
             [DllImport("libX11.so.6")] private static extern IntPtr XOpenDisplay(IntPtr aName);
             [DllImport("libX11.so.6")] private static extern int XCloseDisplay(IntPtr aDisplay);
             [DllImport("libX11.so.6")] private static extern IntPtr XInternAtom(IntPtr aDisplay, string aName, bool onlyIfExists);
             [DllImport("libX11.so.6")] private static extern int XQueryTree(IntPtr aDisplay, IntPtr aWindow, out IntPtr aRoot, out IntPtr aParent, out IntPtr someChildren, out int aCount);
+            [DllImport("libX11.so.6")] private static extern int XSetInputFocus(IntPtr aDisplay, IntPtr aWindow, int aRevertTo, IntPtr aTime);
             [DllImport("libX11.so.6")] private static extern int XGetWindowProperty(IntPtr aDisplay, IntPtr aWindow, IntPtr anAtom, IntPtr anOffset, IntPtr aLength, bool isDelete, IntPtr aType, out IntPtr anActualType, out int aFormat, out IntPtr anItemCount, out IntPtr aRest, out IntPtr aProperty);
+
+            /// <summary>Gives the window the keyboard focus, as a window manager would on a click.</summary>
+            public static void Focus(IntPtr aWindow)
+            {
+                IntPtr display = XOpenDisplay(IntPtr.Zero);
+                XSetInputFocus(display, aWindow, 2, IntPtr.Zero);
+                XCloseDisplay(display);
+            }
 
             public static long ReadOpacity(IntPtr aWindow)
             {

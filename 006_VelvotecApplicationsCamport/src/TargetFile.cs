@@ -43,9 +43,9 @@ namespace Velvotec.Applications.Camport {
         public File FormattedFile {
             get {
                 if (_formattedFile == null) {
-                    // Replace swaps every occurrence of the original extension with its dot
-                    // anywhere in the path, not just at the end.
-                    _formattedFile = new File(formattedFilePath().Replace("."+File.Extension,"."+Extension));
+                    // Only the extension at the end of the path takes the (lower-cased) form; the
+                    // same text in a folder name stays.
+                    _formattedFile = new File(System.IO.Path.ChangeExtension(formattedFilePath(),Extension));
                 }
                 return _formattedFile;
             }

@@ -75,7 +75,9 @@ namespace Velvotec.Libraries.Media
         public void PlayAsynchronous()
         {
             // Each call replaces the stored thread, so Stop only affects the most recent playback.
-            this._soundThread = new Thread(this.Play);
+            // A sound that cannot be played ends only its thread: an exception left on a thread
+            // of its own would end the process.
+            this._soundThread = new Thread(() => { try { this.Play(); } catch (System.Exception) { } });
             this._soundThread.Start();
         }
 

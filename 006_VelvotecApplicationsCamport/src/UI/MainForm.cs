@@ -671,18 +671,23 @@ namespace Velvotec.Applications.Camport.UI
                         if (aBeforeSourceDirectoryPath != aPhotoDirectory.FullName)
                         {
                             // The highlight waits five seconds, so it runs through
-                            // AsynchronousProcessor rather than in this method's flow.
+                            // AsynchronousProcessor rather than in this method's flow; the
+                            // controls are changed on the UI thread, the wait stays on the worker.
                             var aProcessor = new AsynchronousProcessor();
                             aProcessor.Action += e => {
+                                                         Invoke((MethodInvoker)delegate {
                                                          myMessageLabel.Text = "写真フォルダが見つかり、振り分け元フォルダに設定しました。";
 
                                                          mySourceFolderPathBorderPictureBox.BackColor = Color.Blue;
                                                          this.mySourceFolderPathBorderPictureBox.Update();
                                                          Application.DoEvents();
+                                                         });
                                                          System.Threading.Thread.Sleep(5000);
+                                                         Invoke((MethodInvoker)delegate {
                                                          mySourceFolderPathBorderPictureBox.BackColor = SystemColors.Control;
                                                          this.mySourceFolderPathBorderPictureBox.Update();
                                                          Application.DoEvents();
+                                                         });
                                                      };
                             aProcessor.Start();
                         }
@@ -717,12 +722,16 @@ namespace Velvotec.Applications.Camport.UI
 						var aProcessor = new AsynchronousProcessor();
 						aProcessor.Action += e =>
 						{
+							Invoke((MethodInvoker)delegate { // as in FindCard: controls on the UI thread
 							mySourceFolderPathBorderPictureBox.BackColor = Color.Blue;
 							this.mySourceFolderPathBorderPictureBox.Update();
+							});
 
 							System.Threading.Thread.Sleep(5000);
+							Invoke((MethodInvoker)delegate {
 							mySourceFolderPathBorderPictureBox.BackColor = SystemColors.Control;
 							this.mySourceFolderPathBorderPictureBox.Update();
+							});
 						};
 						aProcessor.Start();
 					}
@@ -958,6 +967,7 @@ namespace Velvotec.Applications.Camport.UI
 					this.Text = Manager.ApplicationName;
 					updatePhoto("");
 					_hasRequestCancel = false;
+					myProcessingButton.Enabled = true;
 					Velvotec.Libraries.UI.Images.Exif.ClearCache();
 					Application.DoEvents();
 					return;
@@ -975,10 +985,9 @@ namespace Velvotec.Applications.Camport.UI
 				var aTargetFile = new TargetFile(aCurrentFile);
 				string aNewFileNamePath = aTargetFile.FormattedFile.FullName;
 				// Template for numbered names: "$N$" is later replaced by a three-digit counter,
-				// so "photo.jpg" becomes "photo_$N$.jpg" and then "photo_001.jpg". Only the first
-				// "." + extension match is replaced, so a name containing the extension text
-				// earlier also gets the marker there.
-				string aNewFileNumberNamePath = aTargetFile.FormattedFile.FullName.Replace("." + aTargetFile.Extension, "_$N$." + aTargetFile.Extension);
+				// so "photo.jpg" becomes "photo_$N$.jpg" and then "photo_001.jpg". Only the
+				// extension at the end is replaced, not the same text earlier in the path.
+				string aNewFileNumberNamePath = System.IO.Path.ChangeExtension(aTargetFile.FormattedFile.FullName, null) + "_$N$." + aTargetFile.Extension;
 				string aNewSortingFolderName = "";
 				string aNewFileName = "";
 				int aConnection = 0;
@@ -1088,7 +1097,7 @@ namespace Velvotec.Applications.Camport.UI
 					}
 					else
 					{
-						aNewFileName = aTargetFile.formattedFileName().Replace("." + aTargetFile.FormattedFile.Extension, "_" + aConnection.DigitString(3) + "." + aTargetFile.FormattedFile.Extension);
+						aNewFileName = System.IO.Path.ChangeExtension(aTargetFile.formattedFileName(), null) + "_" + aConnection.DigitString(3) + "." + aTargetFile.FormattedFile.Extension;
 					}
 				}
 				else
@@ -1141,7 +1150,14 @@ namespace Velvotec.Applications.Camport.UI
 					var aDestinationFolder = new File(aTargetFile.FormattedFile.FullName).ParentDirectory;
 					if (aDestinationFolder.IsExists)
 					{
-						ProcessUtility.ExecuteCommand(@"C:\WINDOWS\explorer.exe", aDestinationFolder.FullName);
+						try
+						{
+							ProcessUtility.ExecuteCommand(@"C:\WINDOWS\explorer.exe", aDestinationFolder.FullName);
+						}
+						catch
+						{
+							// 開けなくても処理は続ける (explorer.exe が無い場合など)。
+						}
 						break;
 					}
 				}
@@ -1293,8 +1309,6 @@ namespace Velvotec.Applications.Camport.UI
 			var aSourceFiles = new List<File>();
 			foreach (IFileSystemElement aFileObject in aSourceDirectory.SubElements)
 			{
-				// Every entry is checked against every extension, so a file is added once for each
-				// matching entry in the list.
 				myMessageLabel.Text = aSourceDirectory.FullName + " を読み込んでいます...";
 				Application.DoEvents();
 				if (hasRequestCancel)
@@ -1313,6 +1327,7 @@ namespace Velvotec.Applications.Camport.UI
 						if (aFile.Extension.ToLower().Trim() == aTargetFileExtension.ToString().ToLower().Trim())
 						{
 							aSourceFiles.Add((File) aFileObject);
+							break; // once, even when the extension is listed twice
 						}
 					}
 				}
@@ -1348,11 +1363,10 @@ namespace Velvotec.Applications.Camport.UI
 						var aFile = (IFileElement) aFileObject;
 						foreach (var aTargetFileExtension in Manager.Settings.TargetFileExtensions)
 						{
-							// The settings side is not lowered here. It relies on entries having
-							// been stored in lower case when edited.
-							if (aFile.Extension.ToLower().Trim() == aTargetFileExtension.ToString().Trim())
+							if (aFile.Extension.ToLower().Trim() == aTargetFileExtension.ToString().ToLower().Trim())
 							{
 								aFiles.Add((File) aFileObject);
+								break;
 							}
 						}
 					}
@@ -1427,10 +1441,9 @@ namespace Velvotec.Applications.Camport.UI
 		private void myCancelButton_Click(object sender, EventArgs e)
 		{
 			// The flag is only polled between steps, so the current copy finishes before the
-			// cancel takes effect. It is reset by the code that handles it.
+			// cancel takes effect. It is reset, and 実行 enabled again, by the code that handles it.
 			_hasRequestCancel = true;
 			myCancelButton.Enabled = false;
-			myProcessingButton.Enabled = true;
 		}
 
 		/// <summary>

@@ -64,7 +64,7 @@ namespace Velvotec.Tests.Camport
             {
                 var mainForm = Application.OpenForms.OfType<MainForm>().FirstOrDefault(f => f.Visible);
                 ticks++;
-                if (step == 0 && mainForm != null)
+                if (step == 0 && mainForm != null && ticks > 5) // after a lease-manager poll
                 {
                     shownSource = mainForm.SourceFolderTextBox.Text;
                     settingSource = Manager.Settings.SourceFolderPath;
@@ -88,6 +88,7 @@ namespace Velvotec.Tests.Camport
                 }
             };
             timer.Start();
+            System.Runtime.Remoting.Lifetime.LifetimeServices.LeaseManagerPollTime = TimeSpan.FromMilliseconds(100);
             Startup.Main(new[] { "/debugging", "/resetsettings", _folder });
             timer.Dispose();
 

@@ -16,5 +16,14 @@ namespace Velvotec.Libraries.Runtimes.Remoting
 			Action<string> handler = RecivedMessage;
 			if (handler != null) handler(aMessage);
 		}
+
+		/// <summary>
+		/// No lease: the marshalled instance lives as long as its process. (Mono's lease manager
+		/// ends a zero-time lease instead of keeping it for ever.)
+		/// </summary>
+		public override object InitializeLifetimeService()
+		{
+			return null;
+		}
 	}
 }

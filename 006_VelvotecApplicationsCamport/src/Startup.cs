@@ -211,9 +211,17 @@ public static class Startup
 
 
 
-        // Messages arrive on a remoting thread; the window is reached on its own thread.
+        // Messages arrive on a remoting thread; the window is reached on its own thread. Before the
+        // window exists (a version offer still shown) the message is applied directly, and the
+        // window's Shown handler takes the folder and runs an "/auto" import.
         m.RecivedMessage += delegate(string aMessage)
         {
+	    if (!Manager.MainForm.IsHandleCreated)
+	    {
+	        if (aMessage.ToLower().StartsWith("/auto")) Manager.EnabledAutomation = true;
+	        else Manager.SetSourceDicrectoryPath(aMessage);
+	        return;
+	    }
 	    Manager.MainForm.BeginInvoke((System.Windows.Forms.MethodInvoker)delegate
 	    {
 	    // Any message starting with "/auto" turns automation on and runs the main form

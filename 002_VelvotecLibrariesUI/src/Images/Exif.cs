@@ -113,6 +113,7 @@ namespace Velvotec.Libraries.UI.Images
 				// full path has the system's separator where the caller wrote "\" (Mono with MONO_IOMAP).
 				using (var anImage = Image.FromFile(Path.GetFullPath(aFilePath)))
 				{
+					bool isBigEndian = isBigEndianOnLibgdiplus(aFilePath);
 					_imageWidth = anImage.Width;
 					_imageHeight = anImage.Height;
 					foreach (PropertyItem anItem in anImage.PropertyItems)
@@ -121,9 +122,9 @@ namespace Velvotec.Libraries.UI.Images
 						{
 							case MakeId: _make = text(anItem); break;
 							case ModelId: _model = text(anItem); break;
-							case ISOSpeedRatingsId: _isoSpeedRatings = BitConverter.ToUInt16(anItem.Value, 0); break;
-							case PixelXDimensionId: _imageWidth = number(anItem); break;
-							case PixelYDimensionId: _imageHeight = number(anItem); break;
+							case ISOSpeedRatingsId: _isoSpeedRatings = number(anItem, isBigEndian); break;
+							case PixelXDimensionId: _imageWidth = number(anItem, isBigEndian); break;
+							case PixelYDimensionId: _imageHeight = number(anItem, isBigEndian); break;
 							case DateTimeOriginalId:
 								DateTime aDateTime;
 								if (DateTime.TryParseExact(text(anItem), "yyyy:MM:dd HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out aDateTime))
@@ -147,10 +148,25 @@ namespace Velvotec.Libraries.UI.Images
 		}
 
 		/// <summary>
+		/// libgdiplus (Mono off Windows) hands on SHORT and LONG values in the file's byte order, GDI+
+		/// in the machine's; a JPEG's Exif names its order ("MM", big-endian) after "Exif\0\0".
+		/// </summary>
+		private static bool isBigEndianOnLibgdiplus(string aFilePath)
+		{
+			if (Environment.OSVersion.Platform == PlatformID.Win32NT) return false;
+			var aHead = new byte[65536];
+			using (var aStream = File.OpenRead(aFilePath))
+			{
+				return Encoding.ASCII.GetString(aHead, 0, aStream.Read(aHead, 0, aHead.Length)).Contains("Exif\0\0MM");
+			}
+		}
+
+		/// <summary>
 		/// SHORT (3) or LONG (4), as the Exif pixel dimensions may be either.
 		/// </summary>
-		private static int number(PropertyItem anItem)
+		private static int number(PropertyItem anItem, bool isBigEndian)
 		{
+			if (isBigEndian) Array.Reverse(anItem.Value, 0, anItem.Type == 3 ? 2 : 4);
 			return anItem.Type == 3 ? BitConverter.ToUInt16(anItem.Value, 0) : BitConverter.ToInt32(anItem.Value, 0);
 		}
 	}

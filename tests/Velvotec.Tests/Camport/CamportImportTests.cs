@@ -13,7 +13,7 @@ namespace Velvotec.Tests.Camport
     /// <summary>
     /// The import and its setting dialogs, driven through their controls as a user does, in this
     /// process under Xvfb with MONO_IOMAP=all. Paths given to the program are written with "\"
-    /// (Camport refuses a "/" in the destination).
+    /// (the program joins paths with "\").
     /// </summary>
     [TestFixture, Apartment(System.Threading.ApartmentState.STA)]
     public class CamportImportTests

@@ -42,9 +42,10 @@ namespace Velvotec.Tests.Camport
         }
 
         /// <summary>
-        /// Camport.exe /debugging /resetsettings folder: the saved settings are reset, the folder
-        /// (with its DCIM) is the source also in the settings, and a folder sent over IPC, as a
-        /// second start sends it, replaces it and is saved on close.
+        /// Camport.exe /debugging /resetsettings folder, with the site offering a newer version: the
+        /// saved settings are reset and the folder (with its DCIM) is the source also in the
+        /// settings. Folders sent over IPC, as second starts send them, replace it: one during the
+        /// offer, before the window exists, and one after a lease poll; the last is saved on close.
         /// </summary>
         [Test]
         public void StartupAppliesSwitchesAndTakesForwardedFolder()
@@ -55,45 +56,68 @@ namespace Velvotec.Tests.Camport
             saved.EnabledAutoFindFolderPath = false;
             saved.Save();
             System.IO.Directory.CreateDirectory(Path.Combine(_folder, "DCIM"));
-            string card = _folder + @"\DCIM", forwarded = Path.Combine(_folder, "DCIM");
-            string shownSource = null, settingSource = null, shownDestination = null, received = null;
+            string card = _folder + @"\DCIM", early = Path.Combine(_folder, "early"), forwarded = Path.Combine(_folder, "DCIM");
+            string shownSource = null, settingSource = null, shownDestination = null, earlyReceived = null, received = null;
             int step = 0, ticks = 0;
+            Action<string> forward = delegate(string aFolder)
+            {
+                // A second start sends from its own process; here from an application domain of its own.
+                var secondStart = AppDomain.CreateDomain("second start", null, AppDomain.CurrentDomain.SetupInformation);
+                secondStart.SetData("folder", aFolder);
+                secondStart.DoCallBack(SendFolder);
+            };
 
             var timer = new Timer { Interval = 200 };
             timer.Tick += delegate
             {
                 var mainForm = Application.OpenForms.OfType<MainForm>().FirstOrDefault(f => f.Visible);
+                var offer = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && !(f is MainForm));
                 ticks++;
-                if (step == 0 && mainForm != null && ticks > 5) // after a lease-manager poll
+                if (step == 0 && offer != null)
                 {
-                    shownSource = mainForm.SourceFolderTextBox.Text;
+                    shownSource = Manager.MainForm.SourceFolderTextBox.Text;
                     settingSource = Manager.Settings.SourceFolderPath;
-                    shownDestination = mainForm.Controls.Find("myDestinationFolderPathTextBox", true)[0].Text;
-                    // A second start sends from its own process; here from an application domain of its own.
-                    var secondStart = AppDomain.CreateDomain("second start", null, AppDomain.CurrentDomain.SetupInformation);
-                    secondStart.SetData("folder", forwarded);
-                    secondStart.DoCallBack(SendFolder);
+                    forward(early);
+                    offer.Close();
                     step = 1;
                 }
-                else if (step == 1 && mainForm != null && (mainForm.SourceFolderTextBox.Text == forwarded || ticks > 50))
+                else if (step == 1 && mainForm != null && ticks > 5) // after a lease-manager poll
+                {
+                    earlyReceived = mainForm.SourceFolderTextBox.Text;
+                    shownDestination = mainForm.Controls.Find("myDestinationFolderPathTextBox", true)[0].Text;
+                    forward(forwarded);
+                    step = 2;
+                }
+                else if (step == 2 && mainForm != null && (mainForm.SourceFolderTextBox.Text == forwarded || ticks > 50))
                 {
                     received = mainForm.SourceFolderTextBox.Text;
-                    step = 2;
+                    step = 3;
                     mainForm.BeginInvoke((MethodInvoker)mainForm.Close); // the timer waits while a tick runs
                 }
-                else if (step == 2 || ticks > 60)
+                else if (step == 3 || ticks > 60)
                 {
                     // the donation notice on close, or anything else left open
-                    foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !(f is MainForm)).ToList()) form.Close();
+                    foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && (ticks > 80 || !(f is MainForm))).ToList()) form.Close();
                 }
             };
+            var proxy = WebRequest.DefaultWebProxy;
+            var site = StartVersionSite("99.0.0");
             timer.Start();
             System.Runtime.Remoting.Lifetime.LifetimeServices.LeaseManagerPollTime = TimeSpan.FromMilliseconds(100);
-            Startup.Main(new[] { "/debugging", "/resetsettings", _folder });
-            timer.Dispose();
+            try
+            {
+                Startup.Main(new[] { "/debugging", "/resetsettings", _folder });
+            }
+            finally
+            {
+                timer.Dispose();
+                WebRequest.DefaultWebProxy = proxy;
+                site.Kill();
+            }
 
             Assert.AreEqual(card, shownSource);
             Assert.AreEqual(card, settingSource);
+            Assert.AreEqual(early, earlyReceived);
             Assert.AreEqual(Environment.GetFolderPath(Environment.SpecialFolder.MyPictures), shownDestination);
             Assert.AreEqual(forwarded, received);
             saved.Load();
@@ -105,6 +129,18 @@ namespace Velvotec.Tests.Camport
         {
             ChannelServices.RegisterChannel(new IpcClientChannel(), false);
             ((RemoteMessage)System.Activator.GetObject(typeof(RemoteMessage), "ipc://camportdebugging/message")).Send((string)AppDomain.CurrentDomain.GetData("folder"));
+        }
+
+        /// <summary>
+        /// Windows' rule for names, with the system's separator ("/" here) allowed in a rooted path:
+        /// an existing folder passes, "/" in a format and ":" in a path that is no folder do not.
+        /// </summary>
+        [Test]
+        public void ProhibitionCharactorsSpareOnlyTheSystemsSeparatorInAPath()
+        {
+            Assert.IsFalse(TextFormatUtility.HasProhibitionCharactor(_folder));
+            Assert.IsTrue(TextFormatUtility.HasProhibitionCharactor("yyyy/MM"));
+            Assert.IsTrue(TextFormatUtility.HasProhibitionCharactor(Path.Combine(_folder, "a:b")));
         }
 
         [Test]
@@ -129,8 +165,8 @@ namespace Velvotec.Tests.Camport
         }
 
         /// <summary>
-        /// A 40x30 JPEG with Exif (Canon, EOS 5D, ISO 400, taken 2014:04:14 08:09:10) names the file;
-        /// a video file, which has no Exif, takes the file time.
+        /// A 40x30 JPEG with Exif (Canon, EOS 5D, ISO 400, taken 2014:04:14 08:09:10) names the file,
+        /// in either byte order; a video file, which has no Exif, takes the file time.
         /// </summary>
         [Test]
         public void FileNameComesFromExif()
@@ -144,6 +180,9 @@ namespace Velvotec.Tests.Camport
             Manager.Settings.EnabledToLowerExtension = true;
 
             Assert.AreEqual("2014-04-14 08-09-10 Canon EOS 5D 40x30 ISO400.jpg", new TargetFile(new File(photo)).formattedFileName());
+            var bigEndianPhoto = Path.Combine(_folder, "IMG_0003.JPG");
+            System.IO.File.WriteAllBytes(bigEndianPhoto, ExifPhotoBigEndian);
+            Assert.AreEqual("2014-04-14 08-09-10 Canon EOS 5D 40x30 ISO400.jpg", new TargetFile(new File(bigEndianPhoto)).formattedFileName());
             StringAssert.StartsWith("2015-05-06 07-08-09 ", new TargetFile(new File(video)).formattedFileName());
         }
 
@@ -152,6 +191,13 @@ namespace Velvotec.Tests.Camport
                 "/9j/4QCSRXhpZgAASUkqAAgAAAADAA8BAgAGAAAAMgAAABABAgAHAAAAOAAAAGmHBAABAAAAQAAAAAAAAABDYW5vbgBFT1MgNUQAAAQAJ4gDAAEAAACQAQAAA5ACABQAAAB2AAAAAqAEAAEAAAAoAAAAA6AEAAEAAAAeAAAAAAAAADIwMTQ6MDQ6MTQgMDg6MDk6MTAA" +
                 "/+AAEEpGSUYAAQEAAAEAAQAA/9sAQwADAgICAgIDAgICAwMDAwQGBAQEBAQIBgYFBgkICgoJCAkJCgwPDAoLDgsJCQ0RDQ4PEBAREAoMEhMSEBMPEBAQ/9sAQwEDAwMEAwQIBAQIEAsJCxAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQ" +
                 "/8AAEQgAHgAoAwERAAIRAQMRAf/EABUAAQEAAAAAAAAAAAAAAAAAAAAI/8QAFBABAAAAAAAAAAAAAAAAAAAAAP/EABYBAQEBAAAAAAAAAAAAAAAAAAAHCf/EABQRAQAAAAAAAAAAAAAAAAAAAAD/2gAMAwEAAhEDEQA/AJ0QxqmAAAAAAAAAAAAAAAAAAA//2Q==");
+
+        /// <summary>The same photo with its Exif in big-endian ("MM") byte order.</summary>
+        private static readonly byte[] ExifPhotoBigEndian = Convert.FromBase64String(
+                "/9j/4QECRXhpZgAATU0AKgAAAAgABwEPAAIAAAAGAAAAYgEQAAIAAAAHAAAAaAEaAAUAAAABAAAAcAEbAAUAAAABAAAAeAEoAAMAAAABAAIAAAITAAMAAAABAAEAAIdpAAQAAAABAAAAgAAAAABDYW5vbgBFT1MgNUQAAAAAAEgAAAABAAAASAAAAAEACIgnAAMAAAABAZAAAJAA" +
+                "AAcAAAAEMDIzMpADAAIAAAAUAAAA5pEBAAcAAAAEAQIDAKAAAAcAAAAEMDEwMKABAAMAAAAB//8AAKACAAMAAAABACgAAKADAAMAAAABAB4AAAAAAAAyMDE0OjA0OjE0IDA4OjA5OjEwAP/bAEMAAwICAgICAwICAgMDAwMEBgQEBAQECAYGBQYJCAoKCQgJCQoMDwwKCw4LCQkN" +
+                "EQ0ODxAQERAKDBITEhATDxAQEP/bAEMBAwMDBAMECAQECBALCQsQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEP/AABEIAB4AKAMBEQACEQEDEQH/xAAVAAEBAAAAAAAAAAAAAAAAAAAACP/EABQQAQAAAAAAAAAAAAAAAAAAAAD/xAAW" +
+                "AQEBAQAAAAAAAAAAAAAAAAAABwn/xAAUEQEAAAAAAAAAAAAAAAAAAAAA/9oADAMBAAIRAxEAPwCdEMapgAAAAAAAAAAAAAAAAAAP/9k=");
 
         [Test]
         public void RegistFormRefusesWrongKeyAndEmptyMail()
@@ -181,10 +227,10 @@ namespace Velvotec.Tests.Camport
         }
 
         /// <summary>
-        /// The site stand-in (stubs/versionsite) serves 1.2.0 through the web proxy setting.
+        /// Starts the site stand-in (stubs/versionsite) serving aVersion, points the web proxy
+        /// setting at it and waits until it listens.
         /// </summary>
-        [Test]
-        public void OnlineVersionCheckerFindsOnlyANewerVersion()
+        private static Process StartVersionSite(string aVersion)
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -192,9 +238,23 @@ namespace Velvotec.Tests.Camport
             listener.Stop();
             var script = SourceFile();
             while (!System.IO.File.Exists(Path.Combine(script, "stubs/versionsite/versionsite.py"))) script = Path.GetDirectoryName(script);
-            var server = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(script, "stubs/versionsite/versionsite.py") + "\" 1.2.0 " + port) { UseShellExecute = false });
-            var proxy = WebRequest.DefaultWebProxy;
+            var server = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(script, "stubs/versionsite/versionsite.py") + "\" " + aVersion + " " + port) { UseShellExecute = false });
             WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
+            for (int i = 0; i < 50; i++, System.Threading.Thread.Sleep(100))
+            {
+                try { new TcpClient("127.0.0.1", port).Close(); break; } catch (SocketException) { }
+            }
+            return server;
+        }
+
+        /// <summary>
+        /// The site stand-in serves 1.2.0 through the web proxy setting.
+        /// </summary>
+        [Test]
+        public void OnlineVersionCheckerFindsOnlyANewerVersion()
+        {
+            var proxy = WebRequest.DefaultWebProxy;
+            var server = StartVersionSite("1.2.0");
             try
             {
                 const string url = "http://www.apps.example/softwares/camport/";

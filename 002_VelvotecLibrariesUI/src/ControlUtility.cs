@@ -62,8 +62,7 @@ namespace Velvotec.Libraries.UI
 
 		public static Bitmap CreateBitmap(Control aControl)
 		{
-            // This passes Bounds, which is in parent coordinates, as the area to draw.
-            return CreateBitmap(aControl, aControl.Bounds);
+            return CreateBitmap(aControl, new Rectangle(Point.Empty, aControl.Size));
 		}
 
 		public static Bitmap CreateBitmap(Control aControl, Rectangle aRectangle)
@@ -161,11 +160,11 @@ namespace Velvotec.Libraries.UI
 		{
 			Expects.ForArgument.That(aControl, "aControl").IsNotNull();
 
-			// Only a control hosted on a form is converted to screen coordinates; otherwise Bounds
-			// is returned unchanged.
-			if (aControl.FindForm() != null)
+			// Only a control hosted on a form is converted to screen coordinates, through its parent
+			// (Bounds is in the parent's coordinates); otherwise Bounds is returned unchanged.
+			if (aControl.FindForm() != null && aControl.Parent != null)
 			{
-				return aControl.RectangleToScreen(aControl.Bounds);
+				return aControl.Parent.RectangleToScreen(aControl.Bounds);
 			}
 			return aControl.Bounds;
 		}

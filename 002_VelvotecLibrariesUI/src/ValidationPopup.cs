@@ -284,6 +284,9 @@ namespace Velvotec.Libraries.UI {
         public void Show() {
             // The text is set before showing so the popup shows the newest message.
             this.Label.Text = this.Message;
+            // As large as its padding, symbol box and message, as a tooltip is.
+            Size aTextSize = this.MeasureTextSize(this.Message);
+            this.ClientSize = new Size(this.Padding.Horizontal + this.SymbolPictureBox.Width + aTextSize.Width, this.Padding.Vertical + Math.Max(this.SymbolPictureBox.Height, aTextSize.Height));
             base.Show();
             if (this._targetControl != null)
                 this._targetControl.Focus();

@@ -255,6 +255,8 @@ namespace Velvotec.Applications.OrderCalculator
 				{
 					lForm.BuildData(mySettingData);
 					mySettingData.Save();
+					// The minute that began while the dialog was open was checked with the old settings.
+					mySessionAlarmMinute = DateTime.MinValue;
 				}
 			}
 		}

@@ -178,9 +178,9 @@ namespace Velvotec.Libraries.UI.Lists
             View.BeginUpdate();
             foreach (ListViewItem item in _selectedItems)
             {
-                // Clones are inserted because the originals were removed from the view. The
-                // snapshot itself still holds those removed rows.
-                View.Items.Insert(index, (ListViewItem)item.Clone());
+                // The removed rows themselves go back in (Mono's ListView draws an inserted clone
+                // blank); the snapshot holds them.
+                View.Items.Insert(index, item);
             }
             View.EndUpdate();
             if (comparer != null) comparer.Enabled = true;

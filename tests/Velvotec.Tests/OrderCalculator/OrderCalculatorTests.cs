@@ -116,5 +116,55 @@ namespace Velvotec.Tests.OrderCalculator
                 Assert.AreEqual(form.Handle, User32Api.GetForegroundWindow());
             }
         }
+
+        /// <summary>
+        /// 前場寄付き set to the current minute in the alarm dialog, after the window has checked
+        /// that minute, plays once the dialog is closed with OK. The sound file is a named pipe: the
+        /// PlaySound stand-in opening it is the alarm playing.
+        /// </summary>
+        [Test]
+        public void SessionAlarmSetInTheDialogPlaysInTheCurrentMinute()
+        {
+            while (DateTime.Now.Second > 50) System.Threading.Thread.Sleep(1000);
+            string pipe = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".wav");
+            System.Diagnostics.Process.Start("mkfifo", pipe).WaitForExit();
+            bool played = false;
+            var player = new System.Threading.Thread(() => { using (new System.IO.FileStream(pipe, System.IO.FileMode.Open, System.IO.FileAccess.Write)) played = true; }) { IsBackground = true };
+            player.Start();
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += delegate
+            {
+                var dialog = Application.OpenForms.OfType<AlarmSettingForm>().FirstOrDefault(f => f.Visible);
+                if (dialog == null) return;
+                timer.Stop();
+                ((CheckBox)Find(dialog, "myZenbaYoritsukiCheckBox")).Checked = true;
+                ((NumericUpDown)Find(dialog, "myZenbaYoritsukiHourNumericUpDown")).Value = DateTime.Now.Hour;
+                ((NumericUpDown)Find(dialog, "myZenbaYoritsukiMinuteNumericUpDown")).Value = DateTime.Now.Minute;
+                Find(dialog, "myZenbaYoritsukiSoundFilePathTextBox").Text = pipe;
+                ((Button)Find(dialog, "myOKButton")).PerformClick();
+            };
+            try
+            {
+                using (MainForm form = new MainForm())
+                {
+                    form.Show();
+                    timer.Start();
+                    ((Button)Find(form, "myAlarmSettingButton")).PerformClick();
+                    DateTime until = DateTime.Now.AddSeconds(3);
+                    while (!played && DateTime.Now < until)
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(50);
+                    }
+                }
+                Assert.IsTrue(played);
+            }
+            finally
+            {
+                timer.Dispose();
+                if (!played) using (new System.IO.FileStream(pipe, System.IO.FileMode.Open, System.IO.FileAccess.Read)) { }
+                System.IO.File.Delete(pipe);
+            }
+        }
     }
 }

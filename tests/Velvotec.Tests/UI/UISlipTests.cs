@@ -86,5 +86,17 @@ namespace Velvotec.Tests.UI
             Assert.DoesNotThrow(() => view.DropAt(new Point(bounds.X + 5, bounds.Y + bounds.Height / 2)));
             owner.Close();
         }
+
+        [Test]
+        public void ControlUtilityTakesTheControlsOwnArea()
+        {
+            var box = new TextBox { Location = new Point(80, 40) };
+            var panel = new Panel { Location = new Point(50, 50), Size = new Size(40, 30), BackColor = Color.Red };
+            var owner = UITests.Show(box, panel);
+            Assert.AreEqual(owner.RectangleToScreen(box.Bounds), ControlUtility.GetScreenRectangle(box));
+            using (Bitmap bitmap = ControlUtility.CreateBitmap(panel))
+                Assert.AreEqual(Color.Red.ToArgb(), bitmap.GetPixel(20, 15).ToArgb());
+            owner.Close();
+        }
     }
 }

@@ -109,6 +109,9 @@ namespace Velvotec.Tests.UI
             // The linear layout: the 24 px icon at the padding, the label filling the rest.
             Assert.AreEqual(new Rectangle(32, 8, popup.ClientSize.Width - 40, popup.ClientSize.Height - 16), label.Bounds);
             Assert.AreEqual(box.PointToScreen(new Point(0, box.ClientSize.Height)), popup.Location);
+            // As large as its padding, symbol box and one line of message.
+            Size text = TextRenderer.MeasureText(label.Text, popup.Font);
+            Assert.AreEqual(new Size(16 + 24 + text.Width, 16 + System.Math.Max(24, text.Height)), popup.ClientSize);
 
             box.Text = "b";
             Assert.IsFalse(popup.Visible);

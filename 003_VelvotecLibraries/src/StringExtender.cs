@@ -53,11 +53,17 @@ namespace Velvotec.Libraries
         }
 
         /// <summary>
-        /// Splits at CRLF, LF or CR.
+        /// Splits at CRLF, LF or CR as a reader of lines does: a final line break adds no empty
+        /// last line, and "" has no lines.
         /// </summary>
         public static string[] Lines(this string aText)
         {
-            return aText.Split(new[] { "\r\n", "\n", "\r" }, StringSplitOptions.None);
+            var lines = new System.Collections.Generic.List<string>();
+            using (var reader = new System.IO.StringReader(aText))
+            {
+                for (string line = reader.ReadLine(); line != null; line = reader.ReadLine()) lines.Add(line);
+            }
+            return lines.ToArray();
         }
 
         public static Collections.List<string> Split(this string aText, string aDelimiter)

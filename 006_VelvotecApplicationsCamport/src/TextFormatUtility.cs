@@ -33,13 +33,13 @@ namespace Velvotec.Applications.Camport {
 		/// <summary>
 		/// Blank input counts as valid. A colon is tolerated only when the whole path names an
 		/// existing directory, so "C:\Photos" passes while "C:\Photos\a:b" does not. The system's
-		/// directory separator ("/" off Windows, as "\" is on Windows) is tolerated in a rooted path.
+		/// directory separator ("/" off Windows, as "\" is on Windows) is tolerated there too.
 		/// </summary>
 		public static bool HasProhibitionCharactor(string aFullPath) {
 			if (aFullPath.Trim() == "") 
 				return false;
 			foreach (string charactor in FileNameProbitionCharactors) {
-				if (charactor == System.IO.Path.DirectorySeparatorChar.ToString() && System.IO.Path.IsPathRooted(aFullPath))
+				if (charactor == System.IO.Path.DirectorySeparatorChar.ToString() && Directory.Exists(aFullPath))
 					continue;
 				if (aFullPath.Contains(charactor)) {
 					if (Directory.Exists(aFullPath) && (charactor == ":")) {

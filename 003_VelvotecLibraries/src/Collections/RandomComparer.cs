@@ -13,6 +13,10 @@ namespace Velvotec.Libraries.Collections
     ///</remarks>
     public class RandomComparer<T> : IComparer<T>
     {
+        // 高精度にするため、MersenneTwisterRandomクラスやTime.MillisecondsCountを使用する
+        // (the generator is seeded once, so calls within one millisecond still differ)
+        private readonly MersenneTwisterRandom _random = new MersenneTwisterRandom((int)Time.MillisecondsCount);
+
         ///<summary>
         /// 比較結果を取得します。
         ///</summary>
@@ -21,12 +25,8 @@ namespace Velvotec.Libraries.Collections
         ///<returns>比較結果です。</returns>
         public int Compare(T aXItem, T aYItem)
         {
-            // 高精度にするため、MersenneTwisterRandomクラスやTime.MillisecondsCountを使用する
+            int lRandomValue = _random.Next();
 
-            int lRandomValue = new MersenneTwisterRandom((int)Time.MillisecondsCount).Next();
-
-            // Every call seeds a new generator from the clock, so results vary between calls and
-            // the comparer is not consistent for a sort.
             if (lRandomValue.IsEven())
                 return lRandomValue;
             else

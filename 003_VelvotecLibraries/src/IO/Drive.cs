@@ -15,6 +15,8 @@ namespace Velvotec.Libraries.IO
 	public static class Drive
 	{
 		private static List<string> _existDrives;
+		/// <summary>The previous scan's drives: Mono resolves a drive no longer mounted to "/".</summary>
+		private static DriveInfo[] _scannedDrives;
 
 		private static Boolean _isFirstScan = true;
 		private static Int32 _scanIntervalMillsecond = 1000;
@@ -108,11 +110,12 @@ namespace Velvotec.Libraries.IO
 								}
 								foreach (string removedDrive in ExistDrives)
 								{
-									OnRemoved(new DriveEventArgs(new DriveInfo(removedDrive)));
+									OnRemoved(new DriveEventArgs(Array.Find(_scannedDrives, aDrive => aDrive.Name == removedDrive)));
 								}
 								// Rebuilt from the current scan so the next pass compares against
 								// this one.
 								ExistDrives.Clear();
+								_scannedDrives = currentDrive;
 								foreach (DriveInfo newDrive in currentDrive)
 								{
 									ExistDrives.Add(newDrive.Name);
@@ -120,7 +123,7 @@ namespace Velvotec.Libraries.IO
 							}
 							else
 							{
-								foreach (DriveInfo newDrive in DriveInfo.GetDrives())
+								foreach (DriveInfo newDrive in _scannedDrives = DriveInfo.GetDrives())
 								{
 									ExistDrives.Add(newDrive.Name);
 								}

@@ -99,7 +99,34 @@ namespace Velvotec.Libraries.Mathematics
         ///<returns>パーセント値です。</returns>
         public static int GetPercentage(int aTargetCount, int aCurrentCount, bool isUpperOneHundred)
         {
-            return Velvotec.Assertions.Core.MathUtility.GetPercentage(aTargetCount, aCurrentCount, isUpperOneHundred);
+            // Equal counts return 100 before dividing, so a target of 0 with a current of 0 gives
+            // 100 rather than NaN.
+            if (aTargetCount == aCurrentCount)
+            {
+                return 100;
+            }
+
+            double lTargetCount = aTargetCount;
+            double lCurrentCount = aCurrentCount;
+            double lPercentage = lCurrentCount / lTargetCount;
+
+            // A negative ratio (either count negative) is reported as 0.
+            if (lPercentage < 0)
+            {
+                return 0;
+            }
+
+            // For a target of 3 and a current of 1 the ratio 0.333 becomes 33; a zero target with
+            // a positive current gives infinity before conversion.
+            int lPercentageValue = double.IsInfinity(lPercentage) ? 0 : (int)(lPercentage * 100.0d);
+
+            // Without the flag a current beyond the target gives values over 100, for example 150.
+            if (isUpperOneHundred && 100 < lPercentageValue)
+            {
+                return 100;
+            }
+
+            return lPercentageValue;
         }
     }
 

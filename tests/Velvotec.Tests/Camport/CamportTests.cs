@@ -132,14 +132,15 @@ namespace Velvotec.Tests.Camport
         }
 
         /// <summary>
-        /// Windows' rule for names, with the system's separator ("/" here) allowed in a rooted path:
+        /// Windows' rule for names, with the system's separator ("/" here) allowed in an existing folder:
         /// an existing folder passes, "/" in a format and ":" in a path that is no folder do not.
         /// </summary>
         [Test]
-        public void ProhibitionCharactorsSpareOnlyTheSystemsSeparatorInAPath()
+        public void ProhibitionCharactorsSpareTheSystemsSeparatorInAFolder()
         {
             Assert.IsFalse(TextFormatUtility.HasProhibitionCharactor(_folder));
             Assert.IsTrue(TextFormatUtility.HasProhibitionCharactor("yyyy/MM"));
+            Assert.IsTrue(TextFormatUtility.HasProhibitionCharactor("/yyyyMMdd"));
             Assert.IsTrue(TextFormatUtility.HasProhibitionCharactor(Path.Combine(_folder, "a:b")));
         }
 

@@ -75,10 +75,27 @@ namespace Velvotec.Tests.Libraries
             Assert.AreEqual("Velvotec.Libraries", loaded.Single().GetName().Name);
         }
 
+        /// <summary>
+        /// The first commit's rules, with JScript's conversion: truncated, 0 for an infinite ratio.
+        /// </summary>
         [Test]
         public void PercentageWithoutJScript()
         {
-            Assert.AreEqual(33, MathUtility.GetPercentage(3, 1));
+            Assert.AreEqual(new[] { 33, 66, 37, 0, 100, 100, 150 }, new[] { MathUtility.GetPercentage(3, 1), MathUtility.GetPercentage(3, 2), MathUtility.GetPercentage(8, 3), MathUtility.GetPercentage(0, 5), MathUtility.GetPercentage(0, 0), MathUtility.GetPercentage(5, 5), MathUtility.GetPercentage(10, 15) });
+            Assert.AreEqual(100, MathUtility.GetPercentage(10, 15, true));
+        }
+
+        [Test]
+        public void RandomComparerShuffles()
+        {
+            var sorted = Enumerable.Range(1, 8).ToArray();
+            var orders = Enumerable.Range(0, 10).Select(i =>
+            {
+                var array = Enumerable.Range(1, 8).ToArray();
+                Array.Sort(array, new Velvotec.Libraries.Collections.RandomComparer<int>());
+                return array;
+            }).ToList();
+            Assert.That(orders.Where(anOrder => !anOrder.SequenceEqual(sorted) && !anOrder.SequenceEqual(Enumerable.Reverse(sorted))), Is.Not.Empty);
         }
     }
 }

@@ -309,6 +309,51 @@ namespace Velvotec.Tests.Libraries
             Assert.AreEqual("http://a.example/", shortcut.Url);
             shortcut.Url = "http://b.example/";
             Assert.AreEqual("http://b.example/", new InternetShortCut(shortcut.FullName).Url);
+            shortcut.Url = "http://c.example/";
+            shortcut.Url = "http://d.example/";
+            Assert.AreEqual(new[] { "[InternetShortcut]", "URL=http://d.example/" }, System.IO.File.ReadAllLines(shortcut.FullName));
+        }
+
+        /// <summary>
+        /// A loop-mounted image (where this machine lets one be made) raises Inserted, and Removed
+        /// with its own mount point once unmounted.
+        /// </summary>
+        [Test]
+        public void DriveNamesTheRemovedDrive()
+        {
+            string image = Path.Combine(Folder, "card.img"), mountPoint = Path.Combine(Folder, "card");
+            System.IO.Directory.CreateDirectory(mountPoint);
+            System.IO.File.WriteAllBytes(image, new byte[8 << 20]);
+            Func<string, string, bool> run = (aCommand, anArguments) =>
+            {
+                var process = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(aCommand, anArguments) { UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true });
+                process.WaitForExit();
+                return process.ExitCode == 0;
+            };
+            string inserted = null, removed = null;
+            EventHandler<DriveEventArgs> onInserted = (_, anArgument) => inserted = anArgument.DriveInfo.Name;
+            EventHandler<DriveEventArgs> onRemoved = (_, anArgument) => removed = anArgument.DriveInfo.Name;
+            Drive.ScanIntervalMillsecond = 100;
+            Drive.Inserted += onInserted;
+            Drive.Removed += onRemoved;
+            Drive.StartScanForEvent();
+            try
+            {
+                Thread.Sleep(500);
+                if (!run("mkfs.ext4", "-q \"" + image + "\"") || !run("mount", "-o loop \"" + image + "\" \"" + mountPoint + "\""))
+                    Assert.Ignore("no loop mount here");
+                for (int i = 0; i < 50 && inserted == null; i++) Thread.Sleep(100);
+                run("umount", "\"" + mountPoint + "\"");
+                for (int i = 0; i < 50 && removed == null; i++) Thread.Sleep(100);
+            }
+            finally
+            {
+                Drive.StopScanForEvent();
+                Drive.Inserted -= onInserted;
+                Drive.Removed -= onRemoved;
+            }
+            Assert.AreEqual(mountPoint, inserted);
+            Assert.AreEqual(mountPoint, removed);
         }
 
         [Test]

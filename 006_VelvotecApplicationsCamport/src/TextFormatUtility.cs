@@ -31,18 +31,16 @@ namespace Velvotec.Applications.Camport {
 			}
 		}
 		/// <summary>
-		/// Blank input counts as valid. A colon is tolerated only when the whole path names an
-		/// existing directory, so "C:\Photos" passes while "C:\Photos\a:b" does not. The system's
-		/// directory separator ("/" off Windows, as "\" is on Windows) is tolerated there too.
+		/// Blank input counts as valid. A colon, and the system's directory separator ("/" off
+		/// Windows, as "\" is on Windows), is tolerated only when the whole path names an existing
+		/// directory, so "C:\Photos" passes while "C:\Photos\a:b" does not.
 		/// </summary>
 		public static bool HasProhibitionCharactor(string aFullPath) {
 			if (aFullPath.Trim() == "") 
 				return false;
 			foreach (string charactor in FileNameProbitionCharactors) {
-				if (charactor == System.IO.Path.DirectorySeparatorChar.ToString() && Directory.Exists(aFullPath))
-					continue;
 				if (aFullPath.Contains(charactor)) {
-					if (Directory.Exists(aFullPath) && (charactor == ":")) {
+					if (Directory.Exists(aFullPath) && (charactor == ":" || charactor == System.IO.Path.DirectorySeparatorChar.ToString())) {
 					} else {
 						return true;
 					}

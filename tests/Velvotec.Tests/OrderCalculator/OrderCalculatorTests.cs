@@ -107,12 +107,7 @@ namespace Velvotec.Tests.OrderCalculator
                 ((Button)Find(form, "myAlarmStartButton")).PerformClick();
                 Assert.AreNotEqual(form.Handle, User32Api.GetForegroundWindow());
 
-                DateTime until = DateTime.Now.AddSeconds(5);
-                while (User32Api.GetForegroundWindow() != form.Handle && DateTime.Now < until)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(50);
-                }
+                UI.UITests.Pump(() => User32Api.GetForegroundWindow() == form.Handle, 5000);
                 Assert.AreEqual(form.Handle, User32Api.GetForegroundWindow());
             }
         }
@@ -150,12 +145,7 @@ namespace Velvotec.Tests.OrderCalculator
                     form.Show();
                     timer.Start();
                     ((Button)Find(form, "myAlarmSettingButton")).PerformClick();
-                    DateTime until = DateTime.Now.AddSeconds(3);
-                    while (!played && DateTime.Now < until)
-                    {
-                        Application.DoEvents();
-                        System.Threading.Thread.Sleep(50);
-                    }
+                    UI.UITests.Pump(() => played);
                 }
                 Assert.IsTrue(played);
             }

@@ -96,9 +96,8 @@ namespace Velvotec.Assertions.Judgements
         {
             get
             {
-                // Built on HasItem, so a non-empty list reports both "has item" and "has not
-                // item".
-                if( IsNull || HasItem )
+                // Checks the list directly, so a non-empty list reports only "has not item".
+                if( IsNull || TargetList.HasItem )
                 {
                     OnFailedInfoChanged( "has not item" );
                     return false;
@@ -111,8 +110,8 @@ namespace Velvotec.Assertions.Judgements
         {
             get
             {
-                // Chains through HasNotItem and HasItem. A single failed IsEmpty can therefore
-                // raise up to three messages, one after another.
+                // Chains through HasNotItem. A single failed IsEmpty can therefore
+                // raise up to two messages, one after another.
                 if( IsNull || !HasNotItem )
                 {
                     OnFailedInfoChanged( "empty" );
@@ -291,9 +290,9 @@ namespace Velvotec.Assertions.Judgements
         {
             Expects.ForArgument.That( aSourceList, "aSourceList" ).IsNotNull();
 
-            // When the target is a subset, the inner IsSubsetOf call passes without reporting
-            // anything. The "not subset of" message is then added here.
-            if( IsNull || IsSubsetOf( aSourceList ) )
+            // The subset test reports nothing itself. Only the "not subset of" message is
+            // added here.
+            if( IsNull || TargetIsSubsetOf( aSourceList ) )
             {
                 OnFailedInfoChanged( CreateExpectedMessage( "not subset of", aSourceList ) );
                 return false;
@@ -308,9 +307,9 @@ namespace Velvotec.Assertions.Judgements
 
         public bool IsNotEquivalentTo( IEnumerable<object> aList )
         {
-            // When the lists are not equivalent, the inner IsEquivalentTo call reports "equivalent
-            // to" even though this check ends up passing.
-            if( IsNull || IsEquivalentTo( aList ) )
+            // The equivalence test reports nothing itself. Only the "not equivalent to" message
+            // is added here.
+            if( IsNull || TargetIsEquivalentTo( aList ) )
             {
                 OnFailedInfoChanged( CreateExpectedMessage( "not equivalent to", aList ) );
                 return false;
@@ -396,6 +395,40 @@ namespace Velvotec.Assertions.Judgements
                 }
             }
 
+            return true;
+        }
+
+        // PRIVATE METHODS
+        private bool TargetIsSubsetOf( IEnumerable<object> aSourceList )
+        {
+            ListModel<object> source = new ListModel<object>( aSourceList );
+            foreach( object obj in TargetList )
+            {
+                if( !source.Contains( obj ) )
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        private bool TargetIsEquivalentTo( IEnumerable<object> aList )
+        {
+            Expects.ForArgument.That( aList, "anExpectedList" ).IsNotNull();
+
+            ListModel<object> expected = new ListModel<object>( aList );
+            if( TargetList.Count != expected.Count )
+            {
+                return false;
+            }
+
+            foreach( object obj in TargetList )
+            {
+                if( !expected.Contains( obj ) )
+                {
+                    return false;
+                }
+            }
             return true;
         }
     }

@@ -1,5 +1,6 @@
 namespace Velvotec.Assertions.Judgements
 {
+    using System.Globalization;
     using Velvotec.Assertions.Core;
 
 
@@ -169,9 +170,9 @@ namespace Velvotec.Assertions.Judgements
             get
             {
                 // A fraction smaller than the fourteenth decimal place rounds away, so
-                // 1.000000000000001 counts as an integer. The format also uses the current
-                // culture's decimal separator, and this check only detects a period.
-                if (TargetNumber.ToString("#.##############").Contains("."))
+                // 1.000000000000001 counts as an integer. The format uses the invariant
+                // culture, so the decimal separator is always a period.
+                if (IsNull || TargetNumber.ToString("#.##############", CultureInfo.InvariantCulture).Contains("."))
                 {
                     OnFailedInfoChanged("integer");
                     return false;

@@ -79,7 +79,7 @@ namespace Velvotec.Assertions.Judgements
             get
             {
                 StringJudge result = null;
-                if (this.IsNull)
+                if (this.TargetObject == null)
                 {
                     result = new StringJudge(null, this.TargetName);
                 }
@@ -104,7 +104,7 @@ namespace Velvotec.Assertions.Judgements
             get
             {
                 NumberJudge result = null;
-                if (this.IsNull)
+                if (this.TargetObject == null)
                 {
                     result = new NumberJudge(this.TargetName);
                 }
@@ -127,7 +127,7 @@ namespace Velvotec.Assertions.Judgements
             get
             {
                 TypeJudge result = null;
-                if (this.IsNull)
+                if (this.TargetObject == null)
                 {
                     result = new TypeJudge(this.TargetName);
                 }

@@ -226,9 +226,9 @@ namespace Velvotec.Assertions.Judgements
 
         public bool IsNotContainedInThe(RectangleF aRectangle)
         {
-            // Uses IsContainedInThe, which raises its own failure info whenever the point is
-            // outside or the target is null.
-            if (IsContainedInThe(aRectangle))
+            // Checks the rectangle directly, so only the "not contained in the" failure info is
+            // raised; a null target fails as in the other checks.
+            if (IsNull || aRectangle.Contains(TargetPointF))
             {
                 OnFailedInfoChanged(CreateExpectedMessage("not contained in the", aRectangle));
                 return false;

@@ -131,7 +131,7 @@ namespace Velvotec.Assertions.Judgements {
       get {
         // IsEnumType records a failure when the type is not an enum, so this check can log one
         // even while it passes.
-        if ( IsEnumType ) {
+        if ( IsNull || IsEnumType ) {
           OnFailedInfoChanged( "not enum type" );
           return false;
         }
@@ -183,9 +183,8 @@ namespace Velvotec.Assertions.Judgements {
     /// </summary>
     public bool IsNotReferenceType {
       get {
-        // Tests IsClass, not the opposite of IsValueType, so interfaces pass this check and
-        // IsNotValueType at the same time.
-        if ( IsNull || TargetType.IsClass ) {
+        // Tests the opposite of IsValueType, so interfaces fail this check as reference types.
+        if ( IsNull || ! TargetType.IsValueType ) {
           OnFailedInfoChanged( "not reference type" );
           return false;
         }

@@ -342,7 +342,7 @@ namespace Velvotec.Libraries.UI.Drawing
             //VRAM用のオブジェクトを生成する
             using (var bufferedGraphics =
                 bufferedGraphicsContext.Allocate(Graphics.FromImage(aTargetImage),
-                    new Rectangle(0, 0, aTargetImage.Width - 1, aTargetImage.Height - 1)))
+                    new Rectangle(0, 0, aTargetImage.Width, aTargetImage.Height)))
             {
                 bufferedGraphics.Graphics.Fill(aTargetImage.Size, new SolidBrush(aColor));
                 bufferedGraphics.Render();

@@ -142,10 +142,10 @@ namespace Velvotec.Libraries.UI.Drawing
 
 			int left = aBounds.X;
 			int top = aBounds.Y;
-			int right = aBounds.Width;
-			int bottom = aBounds.Height;
-			int centerX = aBounds.Width / 2;
-			int centerY = aBounds.Height / 2;
+			int right = aBounds.Right;
+			int bottom = aBounds.Bottom;
+			int centerX = aBounds.X + aBounds.Width / 2;
+			int centerY = aBounds.Y + aBounds.Height / 2;
 
 			// パスを生成する
 			result.AddLines(new Point[] {

@@ -43,30 +43,30 @@ namespace Velvotec.Libraries.UI.Drawing
 					break;
 				case ContentAlignment.TopCenter:
 					// Centre and right offsets are computed from the base rectangle's Width and
-					// Height only. X and Y are used as they stand for the left and top cases.
-					// Example: base width 100 and size 30 give x = 35 for centre.
-					point = new Point((aBaseRectangle.Width - aSize.Width) / 2, aBaseRectangle.Y);
+					// Height and then added to its X and Y.
+					// Example: base width 100 and size 30 give x = X + 35 for centre.
+					point = new Point(aBaseRectangle.X + (aBaseRectangle.Width - aSize.Width) / 2, aBaseRectangle.Y);
 					break;
 				case ContentAlignment.TopRight:
-					point = new Point(aBaseRectangle.Width - aSize.Width, aBaseRectangle.Y);
+					point = new Point(aBaseRectangle.X + aBaseRectangle.Width - aSize.Width, aBaseRectangle.Y);
 					break;
 				case ContentAlignment.MiddleLeft:
-					point = new Point(aBaseRectangle.X, (aBaseRectangle.Height - aSize.Height) / 2);
+					point = new Point(aBaseRectangle.X, aBaseRectangle.Y + (aBaseRectangle.Height - aSize.Height) / 2);
 					break;
 				case ContentAlignment.MiddleCenter:
-					point = new Point((aBaseRectangle.Width - aSize.Width) / 2, (aBaseRectangle.Height - aSize.Height) / 2);
+					point = new Point(aBaseRectangle.X + (aBaseRectangle.Width - aSize.Width) / 2, aBaseRectangle.Y + (aBaseRectangle.Height - aSize.Height) / 2);
 					break;
 				case ContentAlignment.MiddleRight:
-					point = new Point(aBaseRectangle.Width - aSize.Width, (aBaseRectangle.Height - aSize.Height) / 2);
+					point = new Point(aBaseRectangle.X + aBaseRectangle.Width - aSize.Width, aBaseRectangle.Y + (aBaseRectangle.Height - aSize.Height) / 2);
 					break;
 				case ContentAlignment.BottomLeft:
-					point = new Point(aBaseRectangle.Left, aBaseRectangle.Height - aSize.Height);
+					point = new Point(aBaseRectangle.Left, aBaseRectangle.Y + aBaseRectangle.Height - aSize.Height);
 					break;
 				case ContentAlignment.BottomCenter:
-					point = new Point((aBaseRectangle.Width - aSize.Width) / 2, aBaseRectangle.Height - aSize.Height);
+					point = new Point(aBaseRectangle.X + (aBaseRectangle.Width - aSize.Width) / 2, aBaseRectangle.Y + aBaseRectangle.Height - aSize.Height);
 					break;
 				case ContentAlignment.BottomRight:
-					point = new Point(aBaseRectangle.Width - aSize.Width, aBaseRectangle.Height - aSize.Height);
+					point = new Point(aBaseRectangle.X + aBaseRectangle.Width - aSize.Width, aBaseRectangle.Y + aBaseRectangle.Height - aSize.Height);
 					break;
 				default:
 					// Any value outside the nine ContentAlignment members throws.

@@ -46,7 +46,7 @@ namespace Velvotec.Libraries.UI.Handling
                 if (TargetControl.Left <= 0) TargetForm.Left = 0;
                 // The right-edge rule runs after the left one and wins. For a 1024-wide screen and
                 // a 300-wide form it sets Left = 724.
-                if (ScreenSize.Width <= TargetControl.Right) TargetForm.Left = ScreenSize.Width - TargetForm.Width;
+                if (ScreenSize.Width <= TargetControl.Right) TargetForm.Left = Math.Max(0, ScreenSize.Width - TargetForm.Width);
             }
 
             // vertical adjustments:
@@ -54,9 +54,9 @@ namespace Velvotec.Libraries.UI.Handling
             {
                 if (TargetControl.Top <= 0) TargetForm.Top = 0;
                 // Right and Bottom cover the full outer size, while the fit test uses ClientSize.
-                // So a form whose client area fits but whose borders do not can be set to a
-                // negative Top here, e.g. screen height 768, form height 780 gives Top = -12.
-                if (ScreenSize.Height <= TargetControl.Bottom) TargetForm.Top = ScreenSize.Height - TargetForm.Height;
+                // So a form whose client area fits but whose borders do not is kept at Top = 0
+                // here, e.g. screen height 768, form height 780 gives Top = 0 rather than -12.
+                if (ScreenSize.Height <= TargetControl.Bottom) TargetForm.Top = Math.Max(0, ScreenSize.Height - TargetForm.Height);
             }
         }
 

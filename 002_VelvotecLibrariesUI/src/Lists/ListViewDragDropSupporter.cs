@@ -90,6 +90,7 @@ namespace Velvotec.Libraries.UI.Lists
             // This call blocks until the drop finishes or is cancelled. The DragOver and DragDrop
             // handlers run while it waits.
             View.DoDragDrop(args.Item, DragDropEffects.Move);
+            _selectedItems.Clear();
         }
 
         private void OnDragEnter(object sender, DragEventArgs args)

@@ -83,8 +83,9 @@ namespace Velvotec.Libraries.UI
 			base.SizeChanged += new EventHandler((_, __) => this.UpdateImage());
 			base.Painting += new EventHandler<PaintEventArgs>((_, __) => this.UpdateImage());
 
-			// System.Timers raises Elapsed on a thread-pool thread, so UpdateImage can run off the
-			// UI thread.
+			// Elapsed is marshalled to the UI thread through this panel, so UpdateImage runs
+			// on the UI thread.
+			this._updateTimer.SynchronizingObject = this;
 			this._updateTimer.Elapsed += new ElapsedEventHandler((_, __) => this.UpdateImage());
 		}
 
@@ -267,8 +268,9 @@ namespace Velvotec.Libraries.UI
 		/// <param name="e">System.EventArgs クラスのインスタンスです。</param>
 		protected override void OnHandleDestroyed(EventArgs e)
 		{
-			// Stops and releases the timer so that no tick fires against a panel with no handle.
-			this._updateTimer.Close();
+			// Stops the timer so that no tick fires against a panel with no handle; the next update
+			// starts it again when a handle is created anew.
+			this._updateTimer.Stop();
 			base.OnHandleDestroyed(e);
 		}
 
@@ -311,7 +313,8 @@ namespace Velvotec.Libraries.UI
 			this._updateTimer.Start();
 
 			var bufferedGraphicsContext = BufferedGraphicsManager.Current;
-			using (var bufferedGraphics = bufferedGraphicsContext.Allocate(this.CreateGraphics(), this.ClientRectangle))//バッファリング
+			using (var targetGraphics = this.CreateGraphics())
+			using (var bufferedGraphics = bufferedGraphicsContext.Allocate(targetGraphics, this.ClientRectangle))//バッファリング
 			{
 				bufferedGraphics.Graphics.InterpolationMode = InterpolationMode.NearestNeighbor;
 				bufferedGraphics.Graphics.SmoothingMode = this.SmoothingMode;

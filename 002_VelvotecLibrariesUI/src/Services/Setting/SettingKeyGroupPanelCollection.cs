@@ -120,7 +120,7 @@ namespace Velvotec.Libraries.UI.Services.Setting
 		
 		public object Clone()
 		{
-			return MemberwiseClone();
+			return new SettingKeyGroupPanelCollection(this);
 		}
 		
 		public void CopyTo(Array anArray)

@@ -22,6 +22,7 @@ namespace Velvotec.Libraries.UI.Table
         public ListViewComparer(int aColumnIndex)
         {
             _columnIndex = aColumnIndex;
+            _order = SortOrder.Ascending;
         }
 
         public ListViewComparer(int columnIndex, SortOrder order, ComparerType aComparerType)

@@ -50,6 +50,7 @@ namespace Velvotec.Library.UI.Services
             EnabledChanged += (e, p) => UpdateImage();
             SizeChanged += (e, p) => UpdateImage();
             Painting += (e, p) => UpdateImage();
+            _updateTimer.SynchronizingObject = this;
             _updateTimer.Elapsed += (e, p) => UpdateImage();
         }
 
@@ -165,12 +166,12 @@ namespace Velvotec.Library.UI.Services
         #region Overrides
 
         /// <summary>
-        /// The timer is closed along with the handle so its callback stops drawing to a window that
+        /// The timer is stopped along with the handle so its callback stops drawing to a window that
         /// no longer exists.
         /// </summary>
         protected override void OnHandleDestroyed(EventArgs e)
         {
-            _updateTimer.Close();
+            _updateTimer.Stop();
             base.OnHandleDestroyed(e);
         }
 
@@ -213,7 +214,8 @@ namespace Velvotec.Library.UI.Services
             var aGraphicContext = BufferedGraphicsManager.Current;
             // Drawing goes to an off-screen buffer and is rendered once, so the capture, label and
             // frame show up together without flicker.
-            using (var aBuffer = aGraphicContext.Allocate(CreateGraphics(), ClientRectangle))
+            using (var aTargetGraphics = CreateGraphics())
+            using (var aBuffer = aGraphicContext.Allocate(aTargetGraphics, ClientRectangle))
             {
                 // Nearest-neighbour interpolation keeps each screen pixel as a sharp block when
                 // enlarged instead of blurring it.

@@ -116,12 +116,13 @@ namespace Velvotec.Libraries.UI.Windows
 
 			//最前面の取得
 			var foreTrheadId = global::Windows.APIs.User32.User32Api.GetWindowThreadProcessId(global::Windows.APIs.User32.User32Api.GetForegroundWindow(), IntPtr.Zero);//スレッドID取得
-			// This is the managed thread id, not the Win32 thread id that AttachThreadInput takes.
-			var thisTrheadId = Thread.CurrentThread.ManagedThreadId;
+			// This is the Win32 thread id of the form's window, as AttachThreadInput takes.
+			var thisTrheadId = global::Windows.APIs.User32.User32Api.GetWindowThreadProcessId(aForm.Handle, IntPtr.Zero);
+			global::Windows.APIs.User32.User32Api.AttachThreadInput(thisTrheadId, foreTrheadId, true);
 			aForm.Activate();
-			global::Windows.APIs.User32.User32Api.AttachThreadInput((UInt32)thisTrheadId, foreTrheadId, false);
 			//最前面の変更
 			var errorCode = ((IntPtr)global::Windows.APIs.User32.User32Api.SetForegroundWindow(aForm.Handle)).ToInt32();
+			global::Windows.APIs.User32.User32Api.AttachThreadInput(thisTrheadId, foreTrheadId, false);
 		}
 
 		/// <summary>

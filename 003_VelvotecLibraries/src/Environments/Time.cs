@@ -39,6 +39,7 @@ namespace Velvotec.Libraries.Environments
                 counter = new PerformanceCounter(name,
                     instance, instance2, category);
                 counter.NextValue();
+                System.Threading.Thread.Sleep(1000);
 
                 // 現在のパーセンテージを取得
                 return counter.NextValue();

@@ -11,6 +11,7 @@ using Velvotec.Libraries.Runtimes.Serialization;
 using Velvotec.Libraries.Text;
 using Windows.APIs.Kernel32;
 using Windows.APIs.Shell32;
+using Windows.APIs.User32;
 
 
 using Icon = System.Drawing.Icon;
@@ -452,7 +453,8 @@ namespace Velvotec.Libraries.IO
             int index = 1;
             while (File.Exists(returnValue) || Directory.Exists(returnValue))
             {
-                returnValue = string.Concat(aFullPath, " ( ", index, " )");
+                string extension = System.IO.Path.GetExtension(aFullPath);
+                returnValue = string.Concat(aFullPath.Substring(0, aFullPath.Length - extension.Length), " ( ", index, " )", extension);
                 index++;
             }
 
@@ -512,7 +514,9 @@ namespace Velvotec.Libraries.IO
                 info = new SHFILEINFOW();
                 Shell32Api.SHGetFileInfoW(this.FullName, 0, ref info, (uint)System.Runtime.InteropServices.Marshal.SizeOf(info), ShellFileInfoFlags.Icon);
 
-                return Icon.FromHandle(info.hIcon);
+                Icon icon = (Icon)Icon.FromHandle(info.hIcon).Clone();
+                User32Api.DestroyIcon(info.hIcon);
+                return icon;
             }
         }
 
@@ -968,7 +972,7 @@ namespace Velvotec.Libraries.IO
         /// <summary>ハッシュ値を取得する(ファイルインスタンスにおいては、ファイル名を元に作られる。同じフルパスであるならば同じ値になる)</summary>
         public override int GetHashCode()
         {
-            return this.FileInfo.GetHashCode();
+            return this.FullName.GetHashCode();
         }
 
 

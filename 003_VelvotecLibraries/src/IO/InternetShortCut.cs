@@ -4,6 +4,7 @@ using System.Text;
 using static Velvotec.Assertions.Expects;
 using Velvotec.Libraries.Collections;
 using Windows.APIs.Shell32;
+using Windows.APIs.User32;
 
 namespace Velvotec.Libraries.IO
 {
@@ -79,7 +80,13 @@ namespace Velvotec.Libraries.IO
 			SHFILEINFOW shellInfo = new SHFILEINFOW();
 			// The structure size must be passed so the shell knows how much it may fill.
 			Shell32Api.SHGetFileInfoW(FullName, 0, ref shellInfo, (uint)System.Runtime.InteropServices.Marshal.SizeOf(shellInfo), ShellFileInfoFlags.Icon);
-			return System.Drawing.Icon.FromHandle(shellInfo.hIcon);
+			System.Drawing.Icon icon;
+			using (System.Drawing.Icon shellIcon = System.Drawing.Icon.FromHandle(shellInfo.hIcon))
+			{
+				icon = (System.Drawing.Icon)shellIcon.Clone();
+			}
+			User32Api.DestroyIcon(shellInfo.hIcon);
+			return icon;
 		}
 
 		public DateTime LastWriteTime

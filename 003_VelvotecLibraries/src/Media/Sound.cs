@@ -97,9 +97,10 @@ namespace Velvotec.Libraries.Media
         {
             if (this._soundThread != null)
             {
-                // Thread.Abort is the only stop mechanism here; playback started by the static
-                // Play is not reachable.
+                // The thread is aborted and the current waveform is stopped so that the blocking
+                // native call returns.
                 this._soundThread.Abort();
+                WinmmApi.PlaySound(null, 0, SoundPlayKind.SndSync);
             }
         }
     }

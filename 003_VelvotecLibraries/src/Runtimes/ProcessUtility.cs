@@ -38,7 +38,7 @@ namespace Velvotec.Libraries.Runtimes
 
 			aProcess.StartInfo.FileName = anInterpreter;
 			aProcess.StartInfo.Arguments
-				= "/c start " + CreatePriorityParameterString(aPriority) + " " + CreateWindowsStyleParameterString(aWindowStyle) + " " + anExecutableFilePath + " " + aTrimText;
+				= "/c start \"\" " + CreatePriorityParameterString(aPriority) + " " + CreateWindowsStyleParameterString(aWindowStyle) + " \"" + anExecutableFilePath + "\" " + aTrimText;
 
 			aProcess.StartInfo.CreateNoWindow = true;
 			aProcess.Start();
@@ -69,7 +69,7 @@ namespace Velvotec.Libraries.Runtimes
 
 			aProcess.StartInfo.FileName = anInterpreter;
 			aProcess.StartInfo.Arguments
-				= "/c start " + CreatePriorityParameterString(aPriority) + " " + CreateWindowsStyleParameterString(aWindowStyle) + " " + anExecutableFilePath + " " + aTrimText;
+				= "/c start \"\" " + CreatePriorityParameterString(aPriority) + " " + CreateWindowsStyleParameterString(aWindowStyle) + " \"" + anExecutableFilePath + "\" " + aTrimText;
 
 			aProcess.StartInfo.CreateNoWindow = true;
 			aProcess.Start();

@@ -204,8 +204,8 @@ namespace Velvotec.Libraries.Text {
 			_tokens = new ArrayList();
 
 			this.PreviousIndex = 0;
-			// IndexOf(string) compares using the current culture.
-			this.BackIndex = this.Source.IndexOf(this.Delimiter);
+			// IndexOf compares ordinally, character by character.
+			this.BackIndex = this.Source.IndexOf(this.Delimiter, StringComparison.Ordinal);
 
 			// An empty or absent delimiter yields a single token, the whole Source.
 			if (this.BackIndex == -1 || this.Delimiter.Length == 0) {
@@ -223,7 +223,7 @@ namespace Velvotec.Libraries.Text {
 				// The search resumes after the whole delimiter, so matches never overlap: "aaa"
 				// split on "aa" gives "", "a".
 				this.PreviousIndex = this.BackIndex + this.Delimiter.Length;
-				this.BackIndex = this.Source.IndexOf(this.Delimiter, this.PreviousIndex);
+				this.BackIndex = this.Source.IndexOf(this.Delimiter, this.PreviousIndex, StringComparison.Ordinal);
 
 				while (-1 < this.BackIndex) {
 					this.Tokens.Add(this.Source.Substring(this.PreviousIndex, this.BackIndex - this.PreviousIndex));
@@ -233,7 +233,7 @@ namespace Velvotec.Libraries.Text {
 					}
 
 					this.PreviousIndex = this.BackIndex + this.Delimiter.Length;
-					this.BackIndex = this.Source.IndexOf(this.Delimiter, this.PreviousIndex);
+					this.BackIndex = this.Source.IndexOf(this.Delimiter, this.PreviousIndex, StringComparison.Ordinal);
 				}
 
 				this.Tokens.Add(this.Source.Substring(this.PreviousIndex));

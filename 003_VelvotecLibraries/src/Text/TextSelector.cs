@@ -66,9 +66,9 @@ namespace Velvotec.Libraries.Text {
 		/// </summary>
 		public bool IsOverSection {
 			get {
-				// True only when StartPosition equals SourceLength exactly. That is where
+				// True when StartPosition is at or beyond SourceLength. SourceLength is where
 				// MoveSelection parks a start of -1 from a failed search.
-				if (this.StartPosition == this.SourceLength) {
+				if (this.StartPosition >= this.SourceLength) {
 					return true;
 				} else {
 					return false;
@@ -158,7 +158,7 @@ namespace Velvotec.Libraries.Text {
 				throw new ArgumentNullException("aKeyword");
 			}
 
-			if (this.SelectionText.IndexOf(aKeyword) == -1) {
+			if (this.IsOverSection || this.SelectionText.IndexOf(aKeyword) == -1) {
 				return false;
 			}
 
@@ -246,7 +246,7 @@ namespace Velvotec.Libraries.Text {
 
 			//�w�肳�ꂽ�����������ʒu�ɂȂ�
 			int start = this.Source.IndexOf(aStartKeyword, this.StartPosition);
-			int end = this.Source.IndexOf(anEndKeyword, this.StartPosition + aStartKeyword.Length);
+			int end = (start == -1) ? -1 : this.Source.IndexOf(anEndKeyword, start + aStartKeyword.Length);
 
 			//?E?V������?W�\�\�����̍X�V
 			this.MoveSelection(start, end);

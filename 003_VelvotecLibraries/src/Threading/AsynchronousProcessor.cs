@@ -140,6 +140,7 @@ namespace Velvotec.Libraries.Threading
 			set
 			{
 				this.ActionArgument.ArgumentObject = value;
+				this._argumentObject = value;
 			}
 		}
 
@@ -205,6 +206,14 @@ namespace Velvotec.Libraries.Threading
 			// Without an action, Start does nothing and no completion event is raised.
 			if ( this._action == null )
 				return ;
+
+			// A run that is still in progress keeps its worker, handlers and argument; the
+			// caller is told through ExceptionThrown that this start did not happen.
+			if ( this._worker != null && this._worker.IsBusy )
+			{
+				OnExceptionThrownEvent ( new ExceptionEventArgs ( new InvalidOperationException ( "The previous run is still in progress." ) ) );
+				return ;
+			}
 
 			try
 			{

@@ -188,6 +188,7 @@ namespace Velvotec.Libraries.Threading
                     _workingProcessors.ItemRemoved +=
                         delegate(object sender, ListEventArgs<AsynchronousProcessor> e)
                         {
+                            lock (this)
                             lock (_lockObject)
                             {
                                 // 処理数をインクリメントして、

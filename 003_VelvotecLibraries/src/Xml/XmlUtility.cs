@@ -43,7 +43,10 @@ namespace Velvotec.Libraries.Xml
 			File aFile = new File(aTemporaryFilePath);
 			aFile.TextEncoding = anEncoding;
 
-			return aFile.Text;
+			string aText = aFile.Text;
+			System.IO.File.Delete(aTemporaryFilePath);
+
+			return aText;
 		}
 
 		/// <summary>
@@ -71,7 +74,10 @@ namespace Velvotec.Libraries.Xml
 			aFile.ReplaceText(anXmlDeclare, "");
 			aFile.Text = aFile.Text.Trim();
 
-			return aFile.Text;
+			string aText = aFile.Text;
+			System.IO.File.Delete(aTemporaryFilePath);
+
+			return aText;
 		}
 
 		/// <summary>

@@ -215,9 +215,9 @@ namespace Velvotec.Applications.Camport {
 		public static void SetSourceDicrectoryPath(string aPath) {
 			if (aPath.Trim() == "") return;
 			if (Manager.Settings.EnabledAutoFindFolderPath) {
-				// The existence check uses the raw path, but the stored result has quotes removed;
+				// Both the existence check and the stored result use the path with quotes removed;
 				// "E:\" becomes "E:\DCIM" when that folder exists.
-				if (Velvotec.Libraries.IO.Directory.Exists(aPath + @"\DCIM")) {
+				if (Velvotec.Libraries.IO.Directory.Exists(aPath.Remove("\"") + @"\DCIM")) {
 					_requestSourceDirectoryPath = aPath.Remove("\"") + @"\DCIM";
 				} else {
 					_requestSourceDirectoryPath = aPath.Remove("\"");

@@ -199,7 +199,9 @@ namespace Velvotec.Applications.Camport.UI {
 			} catch (Exception e) {
 				// On failure the checkboxes are reset to unregistered and the error is shown, but
 				// the wait below still runs.
-				this.myEnabledRegistCheckBox.Checked = false;
+				try {
+					this.myEnabledRegistCheckBox.Checked = false;
+				} catch { }
 				this.myEnabledAutoCheckBox.Enabled = false;
 				Manager.ShowExceptionMessage(e);
 			}

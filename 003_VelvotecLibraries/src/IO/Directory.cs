@@ -1,6 +1,7 @@
 using System;
 using Velvotec.Libraries.Collections;
 using Windows.APIs.Shell32;
+using Windows.APIs.User32;
 
 namespace Velvotec.Libraries.IO
 {
@@ -93,7 +94,9 @@ namespace Velvotec.Libraries.IO
         {
             SHFILEINFOW info = new SHFILEINFOW();
             Shell32Api.SHGetFileInfoW(this.FullName, 0, ref info, (uint)System.Runtime.InteropServices.Marshal.SizeOf(info), ShellFileInfoFlags.Icon);
-            return System.Drawing.Icon.FromHandle(info.hIcon);
+            System.Drawing.Icon icon = (System.Drawing.Icon)System.Drawing.Icon.FromHandle(info.hIcon).Clone();
+            User32Api.DestroyIcon(info.hIcon);
+            return icon;
         }
 
         /// <summary>ディレクトリが存在しているかどうかを取得します。</summary>

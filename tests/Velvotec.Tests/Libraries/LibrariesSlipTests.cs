@@ -88,10 +88,10 @@ namespace Velvotec.Tests.Libraries
         [Test]
         public void RandomComparerShuffles()
         {
-            var sorted = Enumerable.Range(1, 8).ToArray();
+            var sorted = Enumerable.Range(1, 16).ToArray();
             var orders = Enumerable.Range(0, 10).Select(i =>
             {
-                var array = Enumerable.Range(1, 8).ToArray();
+                var array = Enumerable.Range(1, 16).ToArray();
                 Array.Sort(array, new Velvotec.Libraries.Collections.RandomComparer<int>());
                 return array;
             }).ToList();

@@ -39,6 +39,16 @@ namespace Velvotec.Tests.Assertions
             var day = new DateTime(2020, 1, 2);
             Asserts.That(day, "day").Day.Is(2);
             Fails(() => Asserts.That(day, "day").IsNot(day), "day");
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Fails(() => Asserts.That(1.5, "n").IsInteger(), "n");
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Test]
@@ -68,6 +78,7 @@ namespace Velvotec.Tests.Assertions
         {
             Asserts.That(typeof(List<int>), "type").IsInheritedOrEqualTo(typeof(IList));
             Fails(() => Asserts.That(typeof(List<int>), "type").IsValueType(), "type");
+            Assert.IsFalse(Judges.That(typeof(IList)).IsNotReferenceType);
 
             string path = Path.GetTempFileName();
             try

@@ -106,7 +106,7 @@ namespace Velvotec.Tests.Camport
             System.Runtime.Remoting.Lifetime.LifetimeServices.LeaseManagerPollTime = TimeSpan.FromMilliseconds(100);
             try
             {
-                Startup.Main(new[] { "/debugging", "/resetsettings", _folder });
+                Startup.Main(new[] { "/debugging", "/resetsettings", "\"" + _folder + "\"" }); // quoted, as AutoPlay may pass it
             }
             finally
             {

@@ -89,6 +89,8 @@ namespace Velvotec.Tests.Libraries
             link.Save();
             Assert.AreEqual(copy.FullName, ((Shortcut)new File(Path.Combine(Folder, "a.lnk"))).TargetFile.FullName);
             Assert.AreEqual(copy, (File)copy.FullName);
+            Assert.AreEqual(copy.GetHashCode(), new File(copy.FullName).GetHashCode());
+            Assert.AreEqual(Path.Combine(Folder, "a ( 1 ).log"), File.GetUniquePath(copy.FullName));
             Assert.AreEqual(Folder, (string)top);
         }
 
@@ -166,6 +168,9 @@ namespace Velvotec.Tests.Libraries
             var tokenizer = new StringTokenizer("a b c");
             Assert.AreEqual(3, tokenizer.Count);
             Assert.AreEqual("b", tokenizer[1]);
+            var selector = new TextSelector("<a>1</a>");
+            selector.MovePositionByKeyword("<b>", "</b>");
+            Assert.IsFalse(selector.IsContains("1"));
             var visitor = new CharacterVisitor("abc def");
             visitor.MoveTo(' ');
             Assert.AreEqual(" def", visitor.CurrentText);
@@ -243,6 +248,14 @@ namespace Velvotec.Tests.Libraries
             Assert.IsTrue(done.Wait(10000));
             CollectionAssert.AreEqual(new[] { 10, 20, 30 }, processors.Select(aProcessor => aProcessor.ResultObject));
             Assert.AreEqual(50, processors[0].CompletedPercentage);
+
+            var again = new AsynchronousProcessor(1, anArgument => anArgument.ResultObject = anArgument.ArgumentObject);
+            var ran = new ManualResetEventSlim();
+            again.Completed += (sender, e) => ran.Set();
+            again.ArgumentObject = 2;
+            again.Start();
+            Assert.IsTrue(ran.Wait(10000));
+            Assert.AreEqual(2, again.ResultObject);
         }
 
         [Test]

@@ -98,5 +98,30 @@ namespace Velvotec.Tests.UI
                 Assert.AreEqual(Color.Red.ToArgb(), bitmap.GetPixel(20, 15).ToArgb());
             owner.Close();
         }
+
+        [Test]
+        public void DrawingKeepsTheBaseOriginAndTheLastPixel()
+        {
+            Assert.AreEqual(new Rectangle(60, 40, 20, 10), Velvotec.Libraries.UI.Drawing.LocationUtility.GetAlignedRectangle(new Rectangle(40, 20, 60, 50), new Size(20, 10), ContentAlignment.MiddleCenter));
+            using (var bitmap = new Bitmap(8, 6))
+            {
+                Velvotec.Libraries.UI.Drawing.BitmapUtility.Fill(bitmap, Color.Blue);
+                Assert.AreEqual(Color.Blue.ToArgb(), bitmap.GetPixel(7, 5).ToArgb());
+            }
+        }
+
+        [Test]
+        public void ListViewComparerSortsAscendingByDefault()
+        {
+            var view = new ListView { View = View.Details };
+            view.Columns.Add("name");
+            view.Items.Add("b");
+            view.Items.Add("a");
+            var owner = UITests.Show(view);
+            view.ListViewItemSorter = new Velvotec.Libraries.UI.Table.ListViewComparer(0);
+            view.Sort();
+            CollectionAssert.AreEqual(new[] { "a", "b" }, view.Items.Cast<ListViewItem>().Select(anItem => anItem.Text));
+            owner.Close();
+        }
     }
 }

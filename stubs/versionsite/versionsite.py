@@ -1,6 +1,6 @@
 #!/usr/bin/env python3
 """Stand-in for the products' web site (http://www.apps.example/softwares/<product>/), which these
-machines cannot reach. OnlineVersionChecker (002_VelvotecLibrariesUI/src/Services/
+machines cannot reach. OnlineVersionChecker (Velvotec.Libraries.UI/src/Services/
 OnlineVersionChecker.cs) asks it for "<site URL>version.txt", a plain text file holding the newest
 version ("1.2.0"). This server answers that request with the version given as its first argument.
 It is reached as an HTTP proxy: start the program with http_proxy=http://127.0.0.1:<port>, which

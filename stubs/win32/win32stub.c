@@ -1,7 +1,7 @@
 /*
- * Stand-in for the Windows DLLs that Windows.APIs.dll (005_WindowsAPIsUser32) calls, for Mono on
+ * Stand-in for the Windows DLLs that Windows.APIs.dll calls, for Mono on
  * Linux: user32.dll, kernel32.dll, shell32.dll, winmm.dll and gdi32.dll are mapped to this
- * library by 005_WindowsAPIsUser32/Windows.APIs.dll.config. It holds only the entry points that
+ * library by Windows.APIs/Windows.APIs.dll.config. It holds only the entry points that
  * the jobs call; the signatures match the DllImports (BOOL = int, HWND/HANDLE = pointer).
  * Built by Windows.APIs.csproj with gcc into libwin32stub.so.
  */
@@ -152,7 +152,7 @@ int AttachThreadInput(uint32_t idAttach, uint32_t idAttachTo, int attach)
     return 1;
 }
 
-/* ---- user32 and gdi32 calls of Velvotec.Libraries.UI (002), read from the X server ----
+/* ---- user32 and gdi32 calls of Velvotec.Libraries.UI, read from the X server ----
  * libX11 (which Mono's WinForms loads anyway) and libgdiplus (Mono's System.Drawing) are opened
  * with dlopen, so no X or GDI+ headers are needed to build this file. The stand-in keeps its own
  * connection to the display of DISPLAY, one caller at a time. A window handle (HWND) of Mono's

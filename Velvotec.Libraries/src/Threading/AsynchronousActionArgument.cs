@@ -6,7 +6,6 @@ namespace Velvotec.Libraries.Threading
 {
     /// <summary>
     /// 非同期処理に渡される引数を提供します。
-    /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
     /// </summary>
     public class AsynchronousActionArgument
     {
@@ -23,7 +22,6 @@ namespace Velvotec.Libraries.Threading
 
         /// <summary>
         /// 引数に渡すオブジェクトを与えて始動します。
-        /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
         /// </summary>
         /// <param name="anArgumentObject">渡す引数のためのオブジェクト。</param>
         public AsynchronousActionArgument(object anArgumentObject)
@@ -33,7 +31,6 @@ namespace Velvotec.Libraries.Threading
 
         /// <summary>
         /// 結果を入れるためのオブジェクトを取得します。
-        /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
         /// </summary>
         public object ResultObject
         {
@@ -45,7 +42,6 @@ namespace Velvotec.Libraries.Threading
 
         /// <summary>
         /// 引数に渡すオブジェクトを取得します。もしくは、設定します。
-        /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
         /// </summary>
         public object ArgumentObject
         {
@@ -58,7 +54,6 @@ namespace Velvotec.Libraries.Threading
 
         /// <summary>
         /// キャンセル要求があったかどうかを取得します。
-        /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
         /// </summary>
         public bool HasCancelRequest
         {
@@ -71,7 +66,6 @@ namespace Velvotec.Libraries.Threading
 
         /// <summary>
         /// 推移中の値を、進捗推移の目標値を超えない範囲で設定し、現在の処理進捗率を決定します。
-        /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
         /// </summary>
         public int ProgressCurrentCount
         {
@@ -100,7 +94,6 @@ namespace Velvotec.Libraries.Threading
 
         /// <summary>
         /// 進捗推移の目標値を設定し、現在の処理進捗率を決定します。
-        /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
         /// </summary>
         public int ProgressTargetCount
         {
@@ -131,7 +124,6 @@ namespace Velvotec.Libraries.Threading
 
         /// <summary>
         /// 現在の処理進捗率を取得します。与えられていなかった場合、-1 です。
-        /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
         /// </summary>
         public int ProgressingPercentage
         {
@@ -140,7 +132,6 @@ namespace Velvotec.Libraries.Threading
 
         /// <summary>
         /// <see cref="ProgressChanged"/> イベントを呼び出します。
-        /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
         /// </summary>
         /// <param name="anEventArgs">イベントを処理するデータを格納した <see cref="ProgressingEventArgs"/>。</param>
         protected void OnProgressChangedEvent(ProgressingEventArgs anEventArgs)
@@ -154,7 +145,6 @@ namespace Velvotec.Libraries.Threading
         private EventHandler<ProgressingEventArgs> _progressChanged;
         /// <summary>
         /// 進捗値の変更が検出されると、呼び出されます。
-        /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
         /// </summary>
         public event EventHandler<ProgressingEventArgs> ProgressChanged
         {

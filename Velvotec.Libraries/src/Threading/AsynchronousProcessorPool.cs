@@ -7,7 +7,6 @@ namespace Velvotec.Libraries.Threading
 {
     /// <summary>
     /// <see cref="AsynchronousProcessor"/> の作業プールを提供します。
-    /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
     /// <list type="bullet">
     ///    <listheader>プロパティ</listheader>
     ///    <item><see cref="CompletedProcessCount"/></item>
@@ -36,7 +35,6 @@ namespace Velvotec.Libraries.Threading
 
         /// <summary>
         /// このクラスを初期化します。
-        /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
         /// </summary>
         public AsynchronousProcessorPool()
         {
@@ -44,7 +42,6 @@ namespace Velvotec.Libraries.Threading
 
         /// <summary>
         /// 並列処理の最大数を指定して初期化します。
-        /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
         /// </summary>
         /// <param name="aProcessMax">処理最大数。</param>
         public AsynchronousProcessorPool(int aProcessMax)
@@ -54,7 +51,6 @@ namespace Velvotec.Libraries.Threading
 
         /// <summary>
         /// 作業プールで許容する処理最大数。
-        /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
         /// </summary>
         public int ProcessMax
         {
@@ -98,7 +94,6 @@ namespace Velvotec.Libraries.Threading
 
         /// <summary>
         /// 作業プールで実行中にある処理数。
-        /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
         /// </summary>
         public int WorkingProcessCount
         {
@@ -108,7 +103,6 @@ namespace Velvotec.Libraries.Threading
 
         /// <summary>
         /// この作業プールで完了した処理数。
-        /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
         /// </summary>
         public int CompletedProcessCount
         {
@@ -121,7 +115,6 @@ namespace Velvotec.Libraries.Threading
 
         /// <summary>
         /// 待ち行列にある処理数。
-        /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
         /// </summary>
         public int WaitingProcessCount
         {
@@ -131,7 +124,6 @@ namespace Velvotec.Libraries.Threading
 
         /// <summary>
         /// 並列待ち行列のリストを取得します。
-        /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
         /// </summary>
         public List<AsynchronousProcessor> ProcessorQueue
         {
@@ -171,7 +163,6 @@ namespace Velvotec.Libraries.Threading
 
         /// <summary>
         /// 作業プールのリストを取得します。
-        /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
         /// </summary>
         private List<AsynchronousProcessor> WorkingProcessors
         {
@@ -217,7 +208,6 @@ namespace Velvotec.Libraries.Threading
 
         /// <summary>
         /// 処理を待ち行列に堕とします。
-        /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
         /// </summary>
         /// <param name="aProcessor">堕とす対象の <see cref="AsynchronousProcessor"/>。</param>
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -228,7 +218,6 @@ namespace Velvotec.Libraries.Threading
 
         /// <summary>
         /// すべての処理を取り消します。
-        /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
         /// </summary>
         [MethodImpl(MethodImplOptions.Synchronized)]
         public void CancelAll()
@@ -247,7 +236,6 @@ namespace Velvotec.Libraries.Threading
 
         /// <summary>
         /// <see cref="ExceptionThrown"/> イベントを呼び出します。
-        /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
         /// </summary>
         /// <param name="anEventArgs">イベントを処理するデータを格納した <see cref="InternalExceptionEventArgs"/>。</param>
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -259,7 +247,6 @@ namespace Velvotec.Libraries.Threading
 
         /// <summary>
         /// <see cref="ProcessCompleted"/> イベントを呼び出します。
-        /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
         /// </summary>
         /// <param name="anEventArgs">イベントを処理するデータを格納した <see cref="ProcessingCountChangedEventArgs"/>。</param>
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -274,7 +261,6 @@ namespace Velvotec.Libraries.Threading
 
         /// <summary>
         /// <see cref="ProcessStarted"/> イベントを呼び出します。
-        /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
         /// </summary>
         /// <param name="anEventArgs">イベントを処理するデータを格納した <see cref="ProcessingCountChangedEventArgs"/>。</param>
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -288,7 +274,6 @@ namespace Velvotec.Libraries.Threading
 
         /// <summary>
         /// <see cref="ProcessQueued"/> イベントを呼び出します。
-        /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
         /// </summary>
         /// <param name="anEventArgs">イベントを処理するデータを格納した <see cref="ProcessingCountChangedEventArgs"/>。</param>
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -302,7 +287,6 @@ namespace Velvotec.Libraries.Threading
 
         /// <summary>
         /// <see cref="PropertyChanged"/> イベントを呼び出します。
-        /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
         /// </summary>
         /// <param name="anEventArgs">イベントを処理するデータを格納した <see cref="PropertyChangedEventArgs"/>。</param>
          [MethodImpl(MethodImplOptions.Synchronized)]
@@ -314,7 +298,6 @@ namespace Velvotec.Libraries.Threading
 
         /// <summary>
         /// 作業プールに追加し、処理の開始を行います。
-        /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
         /// </summary>
         /// <param name="aProcessor">作業プールに追加し、処理の開始を行う <see cref="AsynchronousProcessor"/>。</param>
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -367,7 +350,6 @@ namespace Velvotec.Libraries.Threading
         private EventHandler<InternalExceptionEventArgs> _exceptionThrown;
         /// <summary>
         /// 処理中に例外が発生すると呼び出されます。
-        /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
         /// </summary>
         public event EventHandler<InternalExceptionEventArgs> ExceptionThrown
         {
@@ -380,7 +362,6 @@ namespace Velvotec.Libraries.Threading
         private EventHandler<ProcessingCountChangedEventArgs> _processCompleted;
         /// <summary>
         /// 待ち行列から作業プールに加えられた処理が完了すると呼び出されます。
-        /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
         /// </summary>
         public event EventHandler<ProcessingCountChangedEventArgs> ProcessCompleted
         {
@@ -393,7 +374,6 @@ namespace Velvotec.Libraries.Threading
         private EventHandler<ProcessingCountChangedEventArgs> _processStarted;
         /// <summary>
         /// 順番が回ってきて処理が開始されると呼び出されます。
-        /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
         /// </summary>
         public event EventHandler<ProcessingCountChangedEventArgs> ProcessStarted
         {
@@ -406,7 +386,6 @@ namespace Velvotec.Libraries.Threading
         private EventHandler<ProcessingCountChangedEventArgs> _processQueued;
         /// <summary>
         /// 待ち行列に堕とされると呼び出されます。
-        /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
         /// </summary>
         public event EventHandler<ProcessingCountChangedEventArgs> ProcessQueued
         {
@@ -419,7 +398,6 @@ namespace Velvotec.Libraries.Threading
         private PropertyChangedEventHandler _propertyChanged;
         /// <summary>
         /// アイテムのプロパティが変更されると呼び出されます。
-        /// <para>( 2009-11-11 - Wed ) - Velvotec.Libraries { #16 }</para>
         /// </summary>
         public event PropertyChangedEventHandler PropertyChanged
         {

@@ -115,14 +115,14 @@ namespace Velvotec.Libraries.UI.Windows
 			Velvotec.Assertions.Expects.ForArgument.That(aForm, "aForm").InstanceIsCreated();
 
 			//最前面の取得
-			var foreTrheadId = global::Windows.APIs.User32.User32Api.GetWindowThreadProcessId(global::Windows.APIs.User32.User32Api.GetForegroundWindow(), IntPtr.Zero);//スレッドID取得
+			var foreThreadId = global::Windows.APIs.User32.User32Api.GetWindowThreadProcessId(global::Windows.APIs.User32.User32Api.GetForegroundWindow(), IntPtr.Zero);//スレッドID取得
 			// This is the Win32 thread id of the form's window, as AttachThreadInput takes.
-			var thisTrheadId = global::Windows.APIs.User32.User32Api.GetWindowThreadProcessId(aForm.Handle, IntPtr.Zero);
-			global::Windows.APIs.User32.User32Api.AttachThreadInput(thisTrheadId, foreTrheadId, true);
+			var thisThreadId = global::Windows.APIs.User32.User32Api.GetWindowThreadProcessId(aForm.Handle, IntPtr.Zero);
+			global::Windows.APIs.User32.User32Api.AttachThreadInput(thisThreadId, foreThreadId, true);
 			aForm.Activate();
 			//最前面の変更
-			var errorCode = ((IntPtr)global::Windows.APIs.User32.User32Api.SetForegroundWindow(aForm.Handle)).ToInt32();
-			global::Windows.APIs.User32.User32Api.AttachThreadInput(thisTrheadId, foreTrheadId, false);
+			global::Windows.APIs.User32.User32Api.SetForegroundWindow(aForm.Handle);
+			global::Windows.APIs.User32.User32Api.AttachThreadInput(thisThreadId, foreThreadId, false);
 		}
 
 		/// <summary>
@@ -139,21 +139,21 @@ namespace Velvotec.Libraries.UI.Windows
 			aForm.BringToFront();
 
 			//Window構成要素を関連付けるスレッドのハンドルを返す
-			var _foreTrheadId = global::Windows.APIs.User32.User32Api.GetWindowThreadProcessId(global::Windows.APIs.User32.User32Api.GetForegroundWindow(), IntPtr.Zero);//スレッドID取得
+			var foreThreadId = global::Windows.APIs.User32.User32Api.GetWindowThreadProcessId(global::Windows.APIs.User32.User32Api.GetForegroundWindow(), IntPtr.Zero);//スレッドID取得
 			// The form's thread id is compared with the foreground window's thread id; attaching
 			// input is needed only when they differ.
-			var this_trheadId = global::Windows.APIs.User32.User32Api.GetWindowThreadProcessId(aForm.Handle, IntPtr.Zero);
+			var thisThreadId = global::Windows.APIs.User32.User32Api.GetWindowThreadProcessId(aForm.Handle, IntPtr.Zero);
 
 			//アクティブウィンドウの入力を同期させるスレッドをアタッチまたはデタッチします。
 			//2つのスレッドを対象に同期をとります。
 			//異なるスレッドの場合
-			if (_foreTrheadId != this_trheadId)
+			if (foreThreadId != thisThreadId)
 			{
 				// Attaches the two threads' input for the duration of SetForegroundWindow, then
 				// detaches them again.
-				global::Windows.APIs.User32.User32Api.AttachThreadInput(_foreTrheadId, this_trheadId, true);
+				global::Windows.APIs.User32.User32Api.AttachThreadInput(foreThreadId, thisThreadId, true);
 				global::Windows.APIs.User32.User32Api.SetForegroundWindow(aForm.Handle);
-				global::Windows.APIs.User32.User32Api.AttachThreadInput(_foreTrheadId, this_trheadId, false);
+				global::Windows.APIs.User32.User32Api.AttachThreadInput(foreThreadId, thisThreadId, false);
 			}
 			else
 			{

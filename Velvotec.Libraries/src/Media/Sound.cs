@@ -37,11 +37,11 @@ namespace Velvotec.Libraries.Media
             aSourceStream.Close();
 
             // The temporary file is not deleted by this class.
-            FileInfo lPicturePath = (FileInfo) Velvotec.Libraries.IO.File.CreateTemporaryFile();
-            FileStream lFileStream = new FileStream(lPicturePath.FullName, FileMode.Create);
+            FileInfo lTemporaryFileInfo = (FileInfo) Velvotec.Libraries.IO.File.CreateTemporaryFile();
+            FileStream lFileStream = new FileStream(lTemporaryFileInfo.FullName, FileMode.Create);
             lFileStream.Write(lBytes, 0, lBytes.Length);
             lFileStream.Close();
-            this._fileInfo = lPicturePath;
+            this._fileInfo = lTemporaryFileInfo;
         }
 
         ///<summary>

@@ -560,8 +560,8 @@ namespace Velvotec.Applications.Camport.UI
 					Settings.FirstUsingDateTime = DateTime.Now;
 				}
 				Settings.Save();
-				var aw = new Velvotec.Libraries.Cryptography.Activations.DonationNotifyForm(Manager.ApplicationName, this.Settings.FirstUsingDateTime);
-				aw.ShowDialog();
+				var aNotifyForm = new Velvotec.Libraries.Cryptography.Activations.DonationNotifyForm(Manager.ApplicationName, this.Settings.FirstUsingDateTime);
+				aNotifyForm.ShowDialog();
 			};
 			// The index is set before the handlers below are attached, so loading saved values
 			// does not write back into Settings.
@@ -569,9 +569,9 @@ namespace Velvotec.Applications.Camport.UI
 			myEnabledAutoFindFolderPathCheckBox.Checked = Settings.EnabledAutoFindFolderPath;
 			mySourceFolderPathTextBox.Text = Settings.SourceFolderPath;
 			myTargetFileTextBox.Text = "";
-			foreach (var ab in Settings.TargetFileExtensions)
+			foreach (var anExtension in Settings.TargetFileExtensions)
 			{
-				myTargetFileTextBox.Text += ab + ", ";
+				myTargetFileTextBox.Text += anExtension + ", ";
 			}
 			// Removes the trailing ", " left by the loop above. For "jpg", "mp4" the text goes
 			// from "jpg, mp4, " to "jpg, mp4". An empty list leaves the text empty.
@@ -607,11 +607,11 @@ namespace Velvotec.Applications.Camport.UI
 				// The whole list is rebuilt on every edit. Entries are trimmed and lowered and
 				// blanks dropped, so "JPG, ,mp4" gives jpg and mp4.
 				Manager.Settings.TargetFileExtensions.Clear();
-				foreach (var ab in myTargetFileTextBox.Text.Split(","))
+				foreach (var anExtension in myTargetFileTextBox.Text.Split(","))
 				{
-					if (ab.ToString().ToLower().Trim() != "")
+					if (anExtension.ToLower().Trim() != "")
 					{
-						Manager.Settings.TargetFileExtensions.Add(ab.ToString().ToLower().Trim());
+						Manager.Settings.TargetFileExtensions.Add(anExtension.ToLower().Trim());
 					}
 				}
 			};

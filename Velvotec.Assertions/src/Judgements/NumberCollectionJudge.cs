@@ -21,7 +21,7 @@ namespace Velvotec.Assertions.Judgements
             : base(someNumbers, aTargetName)
         {
             _targetNumbers = new ListModel<decimal>();
-            foreach (float intType in someNumbers) _targetNumbers.Add((decimal) intType);
+            foreach (float number in someNumbers) _targetNumbers.Add((decimal) number);
         }
 
         /// <summary>
@@ -32,7 +32,7 @@ namespace Velvotec.Assertions.Judgements
             : base(someNumbers, aTargetName)
         {
             _targetNumbers = new ListModel<decimal>();
-            foreach (double intType in someNumbers) _targetNumbers.Add((decimal) intType);
+            foreach (double number in someNumbers) _targetNumbers.Add((decimal) number);
         }
 
         /// <summary>

@@ -81,19 +81,19 @@ namespace Velvotec.Libraries.Reflections
         {
             // Types are matched by full name only; the first assembly in directory order that
             // contains the name wins.
-            List<Assembly> lApplyLog4netDll = GetCurrentAssemblies();
+            List<Assembly> lAssemblies = GetCurrentAssemblies();
 
-            foreach (Assembly lSrc in lApplyLog4netDll)
+            foreach (Assembly lSrc in lAssemblies)
             {
                 // GetTypes throws for an assembly whose types cannot all be loaded, stopping the
                 // whole search.
-                List<Type> lInterfaces = new List<Type>(lSrc.GetTypes());
+                List<Type> lTypes = new List<Type>(lSrc.GetTypes());
 
-                foreach (Type lInterface in lInterfaces)
+                foreach (Type lType in lTypes)
                 {
-                    if (lInterface.FullName == aConcreteTypeFullName)
+                    if (lType.FullName == aConcreteTypeFullName)
                     {
-                        return lSrc.CreateInstance(lInterface.FullName);
+                        return lSrc.CreateInstance(lType.FullName);
                     }
                 }
             }
@@ -133,34 +133,34 @@ namespace Velvotec.Libraries.Reflections
             // 現在のフォルダーにあるすべての .dll ファイルを検索し
             // 指定した型を継承または実装している具象クラスならば
             // インスタンスを生成します。
-            List<Assembly> lApplyLog4netDll = GetCurrentAssemblies();
+            List<Assembly> lAssemblies = GetCurrentAssemblies();
 
-            foreach (Assembly lSrc in lApplyLog4netDll)
+            foreach (Assembly lSrc in lAssemblies)
             {
-                List<Type> lInterfaces = new List<Type>(lSrc.GetTypes());
+                List<Type> lTypes = new List<Type>(lSrc.GetTypes());
 
-                foreach (Type lInterface in lInterfaces)
+                foreach (Type lType in lTypes)
                 {
                     // Only concrete reference types are considered, since value types, abstract
                     // types and interfaces are excluded.
-                    if (!lInterface.IsValueType && !lInterface.IsAbstract && !lInterface.IsInterface)
+                    if (!lType.IsValueType && !lType.IsAbstract && !lType.IsInterface)
                     {
                         // An abstract class is matched by inheritance; anything else, including a
                         // concrete base class, is matched as an interface.
                         if (aBaseType.IsAbstract && !aBaseType.IsInterface)
                         {
-                            if (lInterface.IsInherited(aBaseType.FullName))
+                            if (lType.IsInherited(aBaseType.FullName))
                             {
                                 // CreateInstance needs a public parameterless constructor for the
                                 // match to succeed.
-                                result.Add(lSrc.CreateInstance(lInterface.FullName));
+                                result.Add(lSrc.CreateInstance(lType.FullName));
                             }
                         }
                         else
                         {
-                            if (lInterface.IsMountsInterface(aBaseType.FullName))
+                            if (lType.IsMountsInterface(aBaseType.FullName))
                             {
-                                result.Add(lSrc.CreateInstance(lInterface.FullName));
+                                result.Add(lSrc.CreateInstance(lType.FullName));
                             }
                         }
                     }

@@ -218,8 +218,8 @@ namespace Velvotec.Libraries.UI
             get { return _text; }
             set
             {
-                ((IObjectConstraint)Asserts.ForArgument
-                                           .That(value, "value"))
+                Asserts.ForArgument
+                       .That(value, "value")
                        .InstanceIsCreated();
 
                 if (value == _text)

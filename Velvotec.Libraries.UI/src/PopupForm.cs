@@ -274,8 +274,6 @@ namespace Velvotec.Libraries.UI
 
 			Size aSize = myMessageLabel.PreferredSize;
 
-			var aRectangle = TextRenderer.MeasureText( myMessageLabel.Text, myMessageLabel.Font );
-
 			// For a 173 px message the width is 3 + 58 + 173 + 46 + 20 + 3 = 303.
 			Width  = myPanel.Location.X + myApplicationNameLabel.Location.X + aSize.Width + myMeesgaIconPictureBox.Width + myApplicationPictureBox.Location.X + myPanel.Location.X;
 			// For one 16 px line the height is 3 + 69 + 16 + 16 + 16 + 3 + 23 + 3 = 149.

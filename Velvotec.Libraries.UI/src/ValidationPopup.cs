@@ -102,9 +102,6 @@ namespace Velvotec.Libraries.UI {
 
             this.BackColor = SystemColors.Info;//値検証の背景色
 
-            // This renderer is created but never stored or used.
-            var controlRenderer = new ControlRenderer(new SolidBrush(this.BackColor), new Pen(this.FrameColor), 4);
-
             // Reading these properties creates and adds the picture box before the label, which
             // sets their layout order.
             this.SymbolPictureBox.Margin = new Padding(0);
@@ -268,8 +265,7 @@ namespace Velvotec.Libraries.UI {
             }
 
             //結果1
-            var HasError1 = 0 < stirngBuilder.Length;
-            if (HasError1) {
+            if (0 < stirngBuilder.Length) {
                 return new ValidationResult(stirngBuilder.ToString());
             }
 

@@ -40,10 +40,9 @@ namespace Velvotec.Libraries {
         return Convert.ToInt32(aCharacter) - 48;
       }
       else {
-        int z = aCharacter;
         // Subtracts the code of full-width zero (U+FF10 = 65296); for example U+FF17 (65303) gives
         // 7.
-        return z - 65296;
+        return aCharacter - 65296;
       }
 
     }

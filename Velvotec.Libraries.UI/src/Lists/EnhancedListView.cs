@@ -133,8 +133,6 @@ namespace Velvotec.Libraries.UI.Lists
             ColumnHeader columnHeader = Columns[anArgument.ColumnIndex];
             ListViewItem currentItem = anArgument.Item;
             ListViewItem.ListViewSubItem currentSubItem = anArgument.SubItem;
-            SolidBrush backBrush = new SolidBrush(currentItem.BackColor);
-            SolidBrush foreBrush = new SolidBrush(currentItem.ForeColor);
             Font font = Font;
             if (anArgument.Item.Checked)
             {
@@ -173,7 +171,6 @@ namespace Velvotec.Libraries.UI.Lists
                      currentItem.Tag.Type().IsInherited(typeof (Velvotec.Libraries.IO.IFileSystemElement)))
             {
                 var element = (Libraries.IO.IFileSystemElement) currentItem.Tag;
-                TextRenderer.MeasureText(element.Name, font);
                 Bitmap icon = element.GetIcon().ToBitmap();
                 // The icon is two thirds of the row height and centred in a square as wide as the
                 // row is tall. For example, a 24 px row gives a 16 px icon drawn 4 px in from the
@@ -199,7 +196,6 @@ namespace Velvotec.Libraries.UI.Lists
             }
             else
             {
-                var format = new StringFormat();
                 TextRenderer.DrawText(anArgument.Graphics, currentSubItem.Text, font, anArgument.Bounds, ForeColor,
                                       BackColor, TextFormatFlags.VerticalCenter);
             }

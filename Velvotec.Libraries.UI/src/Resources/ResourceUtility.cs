@@ -36,8 +36,7 @@ namespace Velvotec.Libraries {
 
     internal static Image GetImage(string aResourceFullName) {
       try {
-        var image = Image.FromStream(System.Reflection.Assembly.GetCallingAssembly().GetManifestResourceStream(aResourceFullName));
-        return image;
+        return Image.FromStream(System.Reflection.Assembly.GetCallingAssembly().GetManifestResourceStream(aResourceFullName));
       } catch (Exception e) {
         throw new InvalidOperationException("アセンブリの Image リソースを取得する際、例外が発生しました。" +
           Environment.NewLine + "aResourceName : " + aResourceFullName +

@@ -72,7 +72,7 @@ namespace Velvotec.Libraries.Cryptography
         /// </returns>
         public static string Encrypt(string aText)
         {
-            ((IObjectConstraint)Velvotec.Assertions.Expects.ForArgument.That(aText, "aText")).InstanceIsCreated();
+            Velvotec.Assertions.Expects.ForArgument.That(aText, "aText").InstanceIsCreated();
 
             byte[] sourceBytes = Encoding.UTF8.GetBytes(aText);
             DESCryptoServiceProvider cryptography = new DESCryptoServiceProvider();
@@ -90,8 +90,7 @@ namespace Velvotec.Libraries.Cryptography
 
                     byte[] encryptedBytes = memoryStream.ToArray();
 
-                    string encryptedText = Convert.ToBase64String(encryptedBytes);
-                    return encryptedText;
+                    return Convert.ToBase64String(encryptedBytes);
                 }
             }
         }
@@ -107,7 +106,7 @@ namespace Velvotec.Libraries.Cryptography
         /// </returns>
         public static string Decrypt(string aText)
         {
-            ((IObjectConstraint)Velvotec.Assertions.Expects.ForArgument.That(aText, "aText")).InstanceIsCreated();
+            Velvotec.Assertions.Expects.ForArgument.That(aText, "aText").InstanceIsCreated();
 
             DESCryptoServiceProvider cryptography = new DESCryptoServiceProvider();
             byte[] keyBytes = Encoding.UTF8.GetBytes(KeyString);

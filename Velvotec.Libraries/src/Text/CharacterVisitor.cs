@@ -47,7 +47,7 @@ namespace Velvotec.Libraries.Text {
 		}
 
 		public CharacterVisitor(string aString) {
-			((IObjectConstraint)Expects.ForArgument.That(aString, "aString")).InstanceIsCreated();
+			Expects.ForArgument.That(aString, "aString").InstanceIsCreated();
 			_text = aString;
 			_length = aString.Length;
 		}

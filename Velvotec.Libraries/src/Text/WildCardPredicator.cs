@@ -27,7 +27,7 @@ namespace Velvotec.Libraries.Text {
 		/// </summary>
 		/// <param name="aPatternText"></param>
 		public WildCardPredicator(string aPatternText) {
-			((IObjectConstraint)Expects.ForArgument.That(aPatternText, "aPatternText")).InstanceIsCreated();
+			Expects.ForArgument.That(aPatternText, "aPatternText").InstanceIsCreated();
 
 			// Escaping first keeps every other regex character literal, so only * and ? act as
 			// wildcards: "a*b?" becomes "a.*b.".
@@ -49,7 +49,7 @@ namespace Velvotec.Libraries.Text {
 				return _pattern;
 			}
 			set {
-				((IObjectConstraint)Expects.ForArgument.That(value, "value")).InstanceIsCreated();
+				Expects.ForArgument.That(value, "value").InstanceIsCreated();
 				_pattern = value;
 			}
 		}

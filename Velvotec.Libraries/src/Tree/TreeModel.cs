@@ -798,7 +798,7 @@ namespace Velvotec.Libraries.Tree {
         /// 再帰的に全ての要素を走査して、述語に一致するかどうかを試行し、一致した要素を返す。<br/>
         /// </remarks>
         public Velvotec.Libraries.Collections.List<TreeElement<TValue>> FindAll(string aWildCardPatternText) {
-            ((Velvotec.Assertions.Constraints.IObjectConstraint)Expects.ForArgument.That(aWildCardPatternText, "aWildCardPatternText")).InstanceIsCreated();
+            Expects.ForArgument.That(aWildCardPatternText, "aWildCardPatternText").InstanceIsCreated();
 
             var results = new Velvotec.Libraries.Collections.List<TreeElement<TValue>>();
             // Collection events are turned off while matches are collected, and turned back on

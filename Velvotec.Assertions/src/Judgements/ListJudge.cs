@@ -207,21 +207,11 @@ namespace Velvotec.Assertions.Judgements
         public bool IsSubsetOf( IEnumerable<object> aSourceList )
         {
             Expects.ForArgument.That( aSourceList, "aSourceList" ).IsNotNull();
-            ListModel<object> source = new ListModel<object>( aSourceList );
 
-            if( IsNull )
+            if( IsNull || !TargetIsSubsetOf( aSourceList ) )
             {
                 OnFailedInfoChanged( CreateExpectedMessage( "subset of", aSourceList ) );
                 return false;
-            }
-
-            foreach( object obj in TargetList )
-            {
-                if( !source.Contains( obj ) )
-                {
-                    OnFailedInfoChanged( CreateExpectedMessage( "subset of", aSourceList ) );
-                    return false;
-                }
             }
             return true;
         }
@@ -261,19 +251,10 @@ namespace Velvotec.Assertions.Judgements
             Expects.ForArgument.That( anExpectedList, "anExpectedList" ).IsNotNull();
 
             ListModel<object> expected = new ListModel<object>( anExpectedList );
-            if( IsNull || TargetList.Count != expected.Count )
+            if( IsNull || !TargetIsEquivalentTo( expected ) )
             {
                 OnFailedInfoChanged( CreateExpectedMessage( "equivalent to", expected ) );
                 return false;
-            }
-
-            foreach( object obj in TargetList )
-            {
-                if( !expected.Contains( obj ) )
-                {
-                    OnFailedInfoChanged( CreateExpectedMessage( "equivalent to", expected ) );
-                    return false;
-                }
             }
             return true;
         }

@@ -121,7 +121,8 @@ namespace Velvotec.Libraries.UI
 			BufferedGraphicsContext context = BufferedGraphicsManager.Current;
 			// Drawing into a buffer and rendering once avoids flicker. The output goes straight to
 			// the control surface, so the next repaint of the control erases it.
-			using (BufferedGraphics buffer = context.Allocate(aTargetControl.CreateGraphics(), aTargetControl.ClientRectangle))
+			using (Graphics graphics = aTargetControl.CreateGraphics())
+			using (BufferedGraphics buffer = context.Allocate(graphics, aTargetControl.ClientRectangle))
 			{
                 GraphicsUtility.DrawFrame(buffer.Graphics, aTargetControl.ClientSize, aPen);
 
@@ -146,7 +147,8 @@ namespace Velvotec.Libraries.UI
             }
 
 			BufferedGraphicsContext context = BufferedGraphicsManager.Current;
-			using (BufferedGraphics buffer = context.Allocate(aTargetControl.CreateGraphics(), aTargetControl.ClientRectangle))
+			using (Graphics graphics = aTargetControl.CreateGraphics())
+			using (BufferedGraphics buffer = context.Allocate(graphics, aTargetControl.ClientRectangle))
 			{
 				// The path follows ClientSize, so its origin is the client area's top-left corner.
 				GraphicsPath rectanglePath = GraphicsPathUtility.CreateRoundedRectanglePath(aTargetControl.ClientSize, aRoundRadius, anCornerLocationFlags);
@@ -363,7 +365,8 @@ namespace Velvotec.Libraries.UI
 			BufferedGraphicsContext context = BufferedGraphicsManager.Current;
 			// As with the frames, the fill is drawn once onto the control surface and is lost on
 			// the next repaint.
-			using (BufferedGraphics buffer = context.Allocate(aTargetControl.CreateGraphics(), aTargetControl.ClientRectangle))
+			using (Graphics graphics = aTargetControl.CreateGraphics())
+			using (BufferedGraphics buffer = context.Allocate(graphics, aTargetControl.ClientRectangle))
 			{
                 GraphicsUtility.Fill(buffer.Graphics, aTargetControl.ClientSize, aColor);
 

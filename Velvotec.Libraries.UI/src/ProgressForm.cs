@@ -342,6 +342,8 @@ namespace Velvotec.Libraries.UI
 
 					if( EnabledAutoClose )
 					{
+						TimeCountTimer.Stop();
+
 						Close();
 					}
 				}

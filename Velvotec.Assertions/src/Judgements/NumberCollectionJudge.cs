@@ -63,7 +63,7 @@ namespace Velvotec.Assertions.Judgements
             get
             {
                 // IsNull is tested first so TargetNumbers is not read when there is no target.
-                if (IsNull || TargetNumbers.FalseForAny(obj => Judges.That(obj).IsGreaterThanMinus))
+                if (IsNull || !TargetNumbers.FalseForAny(obj => Judges.That(obj).IsGreaterThanMinus))
                 {
                     OnFailedInfoChanged("contains negative number");
                     return false;

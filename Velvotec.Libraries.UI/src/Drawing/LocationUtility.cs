@@ -29,8 +29,7 @@ namespace Velvotec.Libraries.UI.Drawing
 		/// <returns>配置された矩形</returns>
 		public static Rectangle GetAlignedRectangle(Rectangle aBaseRectangle, Size aSize, ContentAlignment anAlignment)
 		{
-			// The size check fails only when both width and height are negative, because of how
-			// WidthOrHeightIsNegative combines them.
+			// A negative width or height is refused.
 			if (aSize.WidthOrHeightIsNegative()) {
 				throw new ArgumentOutOfRangeException("aSize", aSize + "は幅または高さがマイナスです。");
 			}

@@ -8,11 +8,11 @@ namespace Velvotec.Libraries.UI.Drawing
 	public static class SizeExtender
 	{
 		/// <summary>
-		/// 幅と高さが指定値以下であるかどうかを判定します。
+		/// 幅または高さが指定値以下であるかどうかを判定します。
 		/// </summary>
 		/// <param name="aSize">判定する値を取得または設定します。</param>
 		/// <param name="aNumber">判定する閾値を取得または設定します。</param>
-		/// <returns>幅と高さが指定値以下であるかどうか</returns>
+		/// <returns>幅または高さが指定値以下であるかどうか</returns>
 		public static bool WidthOrHeightIsLessThanOrEqualTo(this Size aSize, int aNumber)
 		{
             if(aSize.IsNull())
@@ -20,16 +20,15 @@ namespace Velvotec.Libraries.UI.Drawing
                 throw new System.ArgumentNullException("aSize");
             }
 
-			// Returns true only when both width and height are at or below aNumber, not when just
-			// one of them is.
-			return aSize.Width.IsLessThanOrEqualTo(aNumber) && aSize.Height.IsLessThanOrEqualTo(aNumber);
+			// Returns true when the width, the height or both are at or below aNumber.
+			return aSize.Width.IsLessThanOrEqualTo(aNumber) || aSize.Height.IsLessThanOrEqualTo(aNumber);
 		}
 
         /// <summary>
-        /// 幅と高さが0以下であるかどうかを判定します。
+        /// 幅または高さが0以下であるかどうかを判定します。
         /// </summary>
         /// <param name="aSize">判定する値を取得または設定します。</param>
-        /// <returns>幅と高さが0以下であるかどうか</returns>
+        /// <returns>幅または高さが0以下であるかどうか</returns>
         public static bool WidthOrHeightIsLessThanOrEqualToZero(this Size aSize)
         {
             if(aSize.IsNull())
@@ -37,15 +36,15 @@ namespace Velvotec.Libraries.UI.Drawing
                 throw new System.ArgumentNullException("aSize");
             }
 
-            // Returns true only when both width and height are zero or negative.
+            // Returns true when the width or the height is zero or negative.
             return aSize.WidthOrHeightIsLessThanOrEqualTo(0);
         }
 
 		/// <summary>
-		/// 幅と高さがマイナス値であるかどうかを判定します。
+		/// 幅または高さがマイナス値であるかどうかを判定します。
 		/// </summary>
 		/// <param name="aSize">判定する値を取得または設定します。</param>
-		/// <returns>幅と高さがマイナス値であるかどうか</returns>
+		/// <returns>幅または高さがマイナス値であるかどうか</returns>
 		public static bool WidthOrHeightIsNegative(this Size aSize)
 		{
             if(aSize.IsNull())
@@ -53,8 +52,7 @@ namespace Velvotec.Libraries.UI.Drawing
                 throw new System.ArgumentNullException("aSize");
             }
 
-			// Returns true only when both width and height are -1 or less. One negative side alone
-			// gives false.
+			// Returns true when the width or the height is -1 or less.
 			return aSize.WidthOrHeightIsLessThanOrEqualTo(-1);
 		}
 	}

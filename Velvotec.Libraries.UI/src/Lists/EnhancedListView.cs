@@ -166,9 +166,9 @@ namespace Velvotec.Libraries.UI.Lists
                 // Returns early, so base.OnDrawSubItem is skipped for the check cell.
                 return;
             }
-            else if (columnHeader.Text == "ファイル名" ||
-                     columnHeader.Text == "名前" &&
-                     currentItem.Tag.Type().IsInherited(typeof (Velvotec.Libraries.IO.IFileSystemElement)))
+            else if ((columnHeader.Text == "ファイル名" ||
+                      columnHeader.Text == "名前") &&
+                     currentItem.Tag is Velvotec.Libraries.IO.IFileSystemElement)
             {
                 var element = (Libraries.IO.IFileSystemElement) currentItem.Tag;
                 Bitmap icon = element.GetIcon().ToBitmap();
@@ -241,8 +241,8 @@ namespace Velvotec.Libraries.UI.Lists
             Size textSize = TextRenderer.MeasureText(displayName, Font, new Size(ColumnHeaderSize.Height, header.Width));
             // The header text is shortened until it fits the column. Each pass drops four
             // characters and adds "...", so the text gets one character shorter per pass. The loop
-            // stops once the text is four characters or fewer.
-            while (header.Width < textSize.Width)
+            // stops once the text is four characters or fewer; a text of three or fewer is kept.
+            while (header.Width < textSize.Width && 3 < displayName.Length)
             {
                 displayName = displayName.Substring(0, displayName.Substring(0, displayName.Length - 1).Length - 3) +
                               "...";

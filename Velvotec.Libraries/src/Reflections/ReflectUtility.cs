@@ -199,15 +199,16 @@ namespace Velvotec.Libraries.Reflections
                 {
                     //ロードします
                     Assembly lAssembly = Assembly.LoadFrom(file.FullName);
-                    // Abstract types and interfaces are not filtered out here, so matching ones
-                    // make CreateInstance fail or return null.
+                    // Abstract types and interfaces are passed over, since they cannot be
+                    // instantiated.
                     Type[] lTypes = lAssembly.GetTypes();
 
                     //型を継承または実装しているならば
                     foreach (Type lType in lTypes)
                     {
-                        if (lType.IsInherited(typeof(T).FullName) ||
-                            lType.IsMountsInterface(typeof(T).FullName))
+                        if (!lType.IsAbstract &&
+                            (lType.IsInherited(typeof(T).FullName) ||
+                             lType.IsMountsInterface(typeof(T).FullName)))
                         {
                             //リストに追加します
                             aImplementInstances.Add((T)lAssembly.CreateInstance(lType.FullName));
@@ -330,9 +331,8 @@ namespace Velvotec.Libraries.Reflections
             lDirectory.AllSubFiles.ForEach(
                 obj =>
                     {
-                        // Every dll is loaded with LoadFile; a non-.NET dll throws and stops the
-                        // enumeration.
-                        if (obj.IsFile && ((File)obj).Extension.ToLower() == "dll")
+                        // Only .NET dlls are loaded; a native dll is passed over.
+                        if (obj.IsFile && ((File)obj).Extension.ToLower() == "dll" && IsDotNetAssembly(new FileInfo(obj.FullName)))
                         {
                             assemblies.Add(Assembly.LoadFile(obj.FullName));
                         }

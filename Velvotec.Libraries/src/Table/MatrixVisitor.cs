@@ -525,9 +525,12 @@ namespace Velvotec.Libraries.Table
         private void OnMovedEvent(int aMovedVerticalCount, int aMovedHorizontalCount)
         {
             // The new point is recorded before handlers run, so handlers see it in visitedPoints.
+            // The point recorded last before it is the one the visitor left.
+            Point anOldPoint = this.visitedPoints[this.visitedPoints.Count - 1];
             this.visitedPoints.Push(this.CurrentPoint);
             if (this._moved != null)
                 this._moved(this, aMovedVerticalCount, aMovedHorizontalCount);
+            this.OnPointChangedEvent(anOldPoint, this.CurrentPoint);
         }
         #endregion
     }

@@ -107,9 +107,8 @@ namespace Velvotec.Libraries.Text
                 // OR だったら。
                 else if (exploreVisitor.IsCurrentStartWith("OR ") || exploreVisitor.IsCurrentStartWith("or "))
                 {
-                    // Three moves put the cursor on the space after OR. The outer MoveNext then
+                    // Two moves put the cursor on the space after OR. The outer MoveNext then
                     // lands on the next token.
-                    exploreVisitor.MoveNext();
                     exploreVisitor.MoveNext();
                     exploreVisitor.MoveNext();
 

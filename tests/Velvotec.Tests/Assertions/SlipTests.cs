@@ -34,9 +34,10 @@ namespace Velvotec.Tests.Assertions
         }
 
         [TestCase(-1, -2, true)]
-        public void NotGreaterThanMinusNeedsAllNegative(int aWidth, int aHeight, bool expected)
+        public void NotGreaterThanMinusAndContainsNegative(int aWidth, int aHeight, bool expected)
         {
             Assert.AreEqual(expected, Judges.That(new Size(aWidth, aHeight)).WidthAndHeight.IsNotGreaterThanMinus);
+            Assert.AreEqual(expected, Judges.That(new Size(aWidth, aHeight)).WidthAndHeight.ContainsNegative);
         }
 
         [Test]

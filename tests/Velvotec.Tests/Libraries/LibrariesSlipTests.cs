@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Text;
 using NUnit.Framework;
@@ -56,6 +57,10 @@ namespace Velvotec.Tests.Libraries
             Assert.AreEqual(new[] { 1, 3, 5 }, new[] { visitor.Left, visitor.Right, visitor.Bottom });
             Assert.Throws<InvalidOperationException>(() => { int upper = visitor.Upper; });
             Assert.IsFalse(visitor.IsLowerEnd);
+            Point[] changed = null;
+            visitor.PointChanged += (sender, anOldPoint, aNewPoint) => changed = new[] { anOldPoint, aNewPoint };
+            visitor.ToLower();
+            Assert.AreEqual(new[] { new Point(1, 0), new Point(1, 1) }, changed);
 
             visitor.CanLoopMoving = true;
             visitor.X = -1;
@@ -73,6 +78,10 @@ namespace Velvotec.Tests.Libraries
             Write("native.dll", "not an assembly", Encoding.ASCII);
             var loaded = ReflectUtility.GetAllAssemblies(new System.IO.DirectoryInfo(Folder));
             Assert.AreEqual("Velvotec.Libraries", loaded.Single().GetName().Name);
+            Assert.AreEqual("Velvotec.Libraries", ReflectUtility.GetAssemblies(new System.IO.DirectoryInfo(Folder)).Single().GetName().Name);
+            // The UI library's own LayoutEngine is abstract; its three engines are made.
+            System.IO.File.Copy(typeof(Velvotec.Libraries.UI.ControlUtility).Assembly.Location, Path.Combine(Folder, "Velvotec.Libraries.UI.dll"));
+            Assert.AreEqual(3, ReflectUtility.CreateConcreteInstances<System.Windows.Forms.Layout.LayoutEngine>(Folder).Count);
         }
 
         /// <summary>

@@ -164,6 +164,9 @@ namespace Velvotec.Tests.Libraries
             var google = new GoogleSearchSyntaxPredicator("apple -banana");
             Assert.IsTrue(google.IsMatch("apple pie"));
             Assert.IsFalse(google.IsMatch("apple banana"));
+            var either = new GoogleSearchSyntaxPredicator("apple OR cherry");
+            Assert.IsTrue(either.IsMatch("cherry pie"));
+            Assert.IsFalse(either.IsMatch("sherry"), "the whole right operand");
 
             var tokenizer = new StringTokenizer("a b c");
             Assert.AreEqual(3, tokenizer.Count);

@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using NUnit.Framework;
 using Velvotec.Libraries.UI;
@@ -41,7 +42,7 @@ namespace Velvotec.Tests.UI
         }
 
         [Test]
-        public void ProgressKeepsTheMessage()
+        public void ProgressKeepsTheMessageAndStopsItsTimerAtTheEnd()
         {
             var form = new ProgressForm();
             form.Initialize("コピー", 4);
@@ -49,7 +50,10 @@ namespace Velvotec.Tests.UI
             form.Message = "a.jpg をコピーしています。";
             form.IncrementCounter();
             Assert.AreEqual("a.jpg をコピーしています。", form.Message);
-            form.Close();
+            for (int i = 0; i < 3; i++) form.IncrementCounter();
+            Assert.IsTrue(form.IsDisposed, "closed at 100 %");
+            var timer = (Timer)typeof(ProgressForm).GetField("_timeCountTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            Assert.IsFalse(timer.Enabled);
         }
 
         [Test]
@@ -62,6 +66,21 @@ namespace Velvotec.Tests.UI
             Rectangle cell = view.Items[0].GetBounds(ItemBoundsPortion.Entire);
             view.ClickAt(new Point(cell.X + 5, cell.Y + cell.Height / 2));
             Assert.IsFalse(view.Items.Cast<ListViewItem>().Any(anItem => anItem.Checked));
+            owner.Close();
+        }
+
+        [Test]
+        public void ListViewDrawsANameWithoutAFileAndAShortHeader()
+        {
+            var owner = UITests.Show();
+            var view = UITests.CreateListView(owner);
+            view.Columns.Add("abc", 5);
+            using (var bitmap = new Bitmap(200, 100))
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            {
+                Assert.DoesNotThrow(() => view.DrawCell(graphics, 1));
+                Assert.DoesNotThrow(() => view.DrawHeader(graphics, 2));
+            }
             owner.Close();
         }
 
@@ -103,6 +122,7 @@ namespace Velvotec.Tests.UI
         public void DrawingKeepsTheBaseOriginAndTheLastPixel()
         {
             Assert.AreEqual(new Rectangle(60, 40, 20, 10), Velvotec.Libraries.UI.Drawing.LocationUtility.GetAlignedRectangle(new Rectangle(40, 20, 60, 50), new Size(20, 10), ContentAlignment.MiddleCenter));
+            Assert.Throws<System.ArgumentOutOfRangeException>(() => Velvotec.Libraries.UI.Drawing.LocationUtility.GetAlignedRectangle(new Rectangle(40, 20, 60, 50), new Size(-1, 10), ContentAlignment.MiddleCenter));
             using (var bitmap = new Bitmap(8, 6))
             {
                 Velvotec.Libraries.UI.Drawing.BitmapUtility.Fill(bitmap, Color.Blue);

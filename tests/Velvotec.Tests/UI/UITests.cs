@@ -123,6 +123,14 @@ namespace Velvotec.Tests.UI
             public void ClickAt(Point aPoint) => OnMouseClick(new MouseEventArgs(MouseButtons.Left, 1, aPoint.X, aPoint.Y, 0));
 
             public void ClickColumn(int anIndex) => OnColumnClick(new ColumnClickEventArgs(anIndex));
+
+            public void DrawCell(Graphics aGraphics, int aColumnIndex)
+            {
+                ListViewItem.ListViewSubItem subItem = Items[0].SubItems[aColumnIndex];
+                OnDrawSubItem(new DrawListViewSubItemEventArgs(aGraphics, subItem.Bounds, Items[0], subItem, 0, aColumnIndex, Columns[aColumnIndex], 0));
+            }
+
+            public void DrawHeader(Graphics aGraphics, int aColumnIndex) => OnDrawColumnHeader(new DrawListViewColumnHeaderEventArgs(aGraphics, new Rectangle(0, 0, Columns[aColumnIndex].Width, 20), aColumnIndex, Columns[aColumnIndex], 0, ForeColor, BackColor, Font));
         }
 
         internal static TestListView CreateListView(Form anOwner)

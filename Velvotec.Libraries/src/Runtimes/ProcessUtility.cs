@@ -38,7 +38,7 @@ namespace Velvotec.Libraries.Runtimes
 
 			aProcess.StartInfo.FileName = anInterpreter;
 			aProcess.StartInfo.Arguments
-				= "/c start \"\" " + CreatePriorityParameterString(aPriority) + " " + CreateWindowsStyleParameterString(aWindowStyle) + " \"" + anExecutableFilePath + "\" " + aTrimText;
+				= "/c start \"\" /b /wait " + CreatePriorityParameterString(aPriority) + " " + CreateWindowsStyleParameterString(aWindowStyle) + " \"" + anExecutableFilePath + "\" " + aTrimText;
 
 			aProcess.StartInfo.CreateNoWindow = true;
 			aProcess.Start();
